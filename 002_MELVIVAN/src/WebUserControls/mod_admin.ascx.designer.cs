@@ -1,0 +1,9 @@
+namespace MELVIVAN.WebUserControls
+{
+    public partial class mod_admin
+    {
+        protected global::System.Web.UI.WebControls.HyperLink hlFasi;
+
+        protected global::System.Web.UI.WebControls.HyperLink hlTags;
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+namespace MELVIVAN.WebUserControls
+{
+    public partial class mod_anagFasi : System.Web.UI.UserControl
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+
+        protected void btnReset_Click(object sender, EventArgs e)
+        {
+            // svuoto la selezione corrente...
+            resetSelezione();
+        }
+
+        /// <summary>
+        /// Effettua il reset della DB selezionata, svuotando
+        /// </summary>
+        public void resetSelezione()
+        {
+            // svuoto la selezione corrente...
+            grView.SelectedIndex = -1;
+            grView.DataBind();
+        }
+
+        protected void lblIns_click(object sender, EventArgs e)
+        {
+            // inserisco richiesta x gruppo...
+            ods.Insert();
+        }
+
+        protected void btnNew_Click(object sender, EventArgs e)
+        {
+            // annullo sel corrente...
+            resetSelezione();
+            // Mostro footer
+            if (grView.FooterRow != null)
+            {
+                grView.FooterRow.Visible = true;
+            }
+        }
+
+        public bool delEnabled(object idxObj)
+        {
+            bool answ = true;
+            return answ;
+        }
+
+        protected void recuperaFooter(object sender, ObjectDataSourceMethodEventArgs e)
+        {
+            e.InputParameters["codFase"] = ((TextBox)grView.FooterRow.FindControl("txtCodFase")).Text.Substring(0,2);
+            e.InputParameters["descrizione"] = ((TextBox)grView.FooterRow.FindControl("txtDescrizione")).Text;
+            e.InputParameters["folderName"] = ((TextBox)grView.FooterRow.FindControl("txtFolderName")).Text;
+        }
+
+        protected void ods_Updated(object sender, ObjectDataSourceStatusEventArgs e)
+        {
+            grView.DataBind();
+        }
+
+        protected void ods_Deleted(object sender, ObjectDataSourceStatusEventArgs e)
+        {
+            grView.DataBind();
+        }
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace MELVIVAN.WebUserControls
+{
+    public partial class mod_fileUpload
+    {
+        protected global::AjaxControlToolkit.AjaxFileUpload fileUpload;
+    }
+}

@@ -1,0 +1,7 @@
+namespace MELVIVAN
+{
+    public partial class getDocByProto
+    {
+        protected global::System.Web.UI.WebControls.Label lblNumProto;
+    }
+}

@@ -1,0 +1,7 @@
+namespace TELRIBEX
+{
+    public partial class Help
+    {
+        protected global::System.Web.UI.WebControls.HyperLink hlHelp;
+    }
+}

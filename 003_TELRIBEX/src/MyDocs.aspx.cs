@@ -1,0 +1,80 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using LantaRel;
+
+namespace TELRIBEX
+{
+    public partial class MyDocs : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!Page.IsPostBack)
+            {
+                showUpload = true;
+                setPnlVisibility();
+            }
+            mod_fileUpload1.eh_fileCaricato += new EventHandler(mod_fileUpload1_eh_fileCaricato);
+            mod_inputDati1.eh_newData += new EventHandler(mod_inputDati1_eh_newData);
+            mod_pathAndDocs1.eh_reqSalva += new EventHandler(mod_pathAndDocs1_eh_reqSalva);
+        }
+
+        private void mod_inputDati1_eh_newData(object sender, EventArgs e)
+        {
+            mod_pathAndDocs1.updateVisual();
+        }
+
+        private void mod_pathAndDocs1_eh_reqSalva(object sender, EventArgs e)
+        {
+            mod_myTempFile1.spostaTempSel();
+        }
+
+        private void mod_fileUpload1_eh_fileCaricato(object sender, EventArgs e)
+        {
+        }
+
+        private void setPnlVisibility()
+        {
+            pnlFileUpload.Visible = showUpload;
+            pnlInputDati.Visible = !showUpload;
+            mod_myTempFile1.editMode = !showUpload;
+            mod_pathAndDocs1.Visible = !showUpload;
+            mod_myTempFile1.Visible = !showUpload;
+        }
+
+        public bool showUpload
+        {
+            get
+            {
+                bool ret = true;
+                try
+                {
+                    ret = utils.obj.BoolSessionObj("showPnlUpdate");
+                }
+                catch
+                {
+                }
+                return ret;
+            }
+            set
+            {
+                utils.obj.setSessionVal("showPnlUpdate", value);
+            }
+        }
+
+        protected void lnkUpload_Click(object sender, EventArgs e)
+        {
+            showUpload = true;
+            setPnlVisibility();
+        }
+
+        protected void lnkGestione_Click(object sender, EventArgs e)
+        {
+            showUpload = false;
+            setPnlVisibility();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TELRIBEX.WebUserControls
+{
+    public partial class mod_anagFasi
+    {
+        protected global::System.Web.UI.WebControls.GridView grView;
+        protected global::System.Web.UI.WebControls.ObjectDataSource ods;
+    }
+}

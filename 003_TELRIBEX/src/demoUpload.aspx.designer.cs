@@ -1,0 +1,7 @@
+namespace TELRIBEX
+{
+    public partial class demoUpload
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

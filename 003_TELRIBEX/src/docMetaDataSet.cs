@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+
+namespace TELRIBEX
+{
+	public struct docMetaDataSet
+	{
+		public string commessa;
+		public string fase;
+		public string fonte;
+		public string oggetto;
+		public DateTime dataDoc;
+		public DateTime dataRic;
+		public string path;
+		public string InOut;
+		public bool reqProto;
+		public bool isRed;
+		public List<string> tags;
+	}
+}
