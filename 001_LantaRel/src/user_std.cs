@@ -119,7 +119,7 @@ namespace LantaRel
             // verifico se ho trovato qualcosa e imposto CSV finale
             if (strSelectPermessi == " COD_PERMESSO IN  (")
             {
-                strSelectPermessi += "'PermessiNonTrovati' ";
+                strSelectPermessi += "'PermessiNonTrovati', ";
             }
             // chiudo CSV
             strSelectPermessi = strSelectPermessi.Remove(strSelectPermessi.Length - 2);
