@@ -45,17 +45,29 @@ namespace LantaRel.Tests
                 foreach (System.Xml.Linq.XElement add in System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
                     "LantaRel.Tests.dll.config")).Descendants("add"))
                 {
-                    impostaConf((string)add.Attribute("key"), (string)add.Attribute("value"));
+                    imposta(ConfigurationManager.AppSettings, (string)add.Attribute("key"), (string)add.Attribute("value"));
                 }
                 configurato = true;
             }
             return ctx;
         }
 
-        /// <summary>imposta (o toglie, con null) un valore di appSettings per il test</summary>
+        /// <summary>
+        /// imposta (o toglie, con null) un valore di appSettings per il test, anche nella copia letta da utils
+        /// </summary>
         public static void impostaConf(string chiave, string valore)
         {
-            NameValueCollection app = ConfigurationManager.AppSettings;
+            AppSettingsReader lettore = (AppSettingsReader)typeof(utils).GetField("configAppSetReader",
+                BindingFlags.Instance | BindingFlags.NonPublic).GetValue(utils.obj);
+            foreach (FieldInfo f in typeof(AppSettingsReader).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+            {
+                if (f.GetValue(lettore) is NameValueCollection letta) imposta(letta, chiave, valore);
+            }
+            imposta(ConfigurationManager.AppSettings, chiave, valore);
+        }
+
+        static void imposta(NameValueCollection app, string chiave, string valore)
+        {
             PropertyInfo ro = typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic);
             ro.SetValue(app, false);
             if (valore == null) app.Remove(chiave); else app.Set(chiave, valore);
