@@ -62,11 +62,11 @@ CREATE FUNCTION stp_calcolaprotocollo() RETURNS TABLE (nextproto integer, anno i
       FROM tbdocumenti WHERE anno = extract(year FROM now())::integer $$;
 
 -- aggiornamento dati al login: rigenera l'elenco autori e restituisce la durata in millisecondi
-CREATE FUNCTION stp_userloginrefreshdb() RETURNS TABLE (msecexec integer) LANGUAGE plpgsql AS $$
+CREATE FUNCTION stp_userloginrefreshdb() RETURNS TABLE (msecexec text) LANGUAGE plpgsql AS $$
 DECLARE inizio timestamptz := clock_timestamp();
 BEGIN
     REFRESH MATERIALIZED VIEW v_selautori;
-    RETURN QUERY SELECT (extract(epoch FROM clock_timestamp() - inizio) * 1000)::integer;
+    RETURN QUERY SELECT ((extract(epoch FROM clock_timestamp() - inizio) * 1000)::integer)::text;
 END $$;
 
 -- dati minimi

@@ -72,6 +72,15 @@ namespace TELRIBEX
 			}
 		}
 
+		/// <summary>
+		///elenco dei file nella cartella temporanea dell'utente corrente (per l'ObjectDataSource di mod_myTempFile)
+		/// </summary>
+		public static FileInfo[] elencoFileTemp()
+		{
+			DirectoryInfo di = fileMover.checkDir(mng.UserTempPath);
+			return (di != null) ? di.GetFiles() : new FileInfo[0];
+		}
+
 		public docMetaDataSet currMetaData {
 			get {
 				docMetaDataSet docsData = new docMetaDataSet();

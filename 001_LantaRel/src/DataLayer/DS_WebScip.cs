@@ -71,12 +71,12 @@ namespace LantaRel
 
         public class stp_userLoginRefreshDbDataTable : TabellaTipizzata<stp_userLoginRefreshDbRow>
         {
-            public stp_userLoginRefreshDbDataTable() : base("stp_userLoginRefreshDb", b => new stp_userLoginRefreshDbRow(b), "msecExec", typeof(int)) { }
+            public stp_userLoginRefreshDbDataTable() : base("stp_userLoginRefreshDb", b => new stp_userLoginRefreshDbRow(b), "msecExec", typeof(string)) { }
         }
         public class stp_userLoginRefreshDbRow : RigaTipizzata
         {
             internal stp_userLoginRefreshDbRow(DataRowBuilder b) : base(b) { }
-            public int msecExec { get { return valore<int>("msecExec"); } }
+            public string msecExec { get { return valore<string>("msecExec"); } }
         }
     }
 }

@@ -10,6 +10,7 @@ using NLog;
 
 namespace MELVIVAN.WebUserControls
 {
+    using TELRIBEX;
     public partial class mod_fileUpload : System.Web.UI.UserControl
     {
         /// <summary>

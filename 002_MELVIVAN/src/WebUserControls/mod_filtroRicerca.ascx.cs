@@ -8,6 +8,7 @@ using NLog;
 
 namespace MELVIVAN.WebUserControls
 {
+    using TELRIBEX;
     public partial class mod_filtroRicerca : System.Web.UI.UserControl
     {
         /// <summary>

@@ -6,7 +6,7 @@ namespace MELVIVAN.WebUserControls
         protected global::System.Web.UI.WebControls.DropDownList ddlPageSize;
         protected global::System.Web.UI.WebControls.Label lblTotRec;
         protected global::System.Web.UI.UpdateProgress updtRicerca;
-        protected global::MELVIVAN.WebUserControls.mod_periodoAnalisi mod_periodoAnalisi1;
+        protected global::mod_periodoAnalisi mod_periodoAnalisi1;
         protected global::System.Web.UI.WebControls.CheckBox chkCommessa;
         protected global::MELVIVAN.WebUserControls.mod_textAutocomplete tacCommesse;
         protected global::System.Web.UI.WebControls.CheckBox chkFase;

@@ -11,6 +11,7 @@ using NLog;
 
 namespace MELVIVAN.WebUserControls
 {
+    using TELRIBEX;
     public partial class mod_inputDati : System.Web.UI.UserControl
     {
         /// <summary>

@@ -10,6 +10,7 @@ using LantaRel;
 
 namespace MELVIVAN.WebUserControls
 {
+    using TELRIBEX;
     public partial class mod_myTempFile : System.Web.UI.UserControl
     {
         /// <summary>

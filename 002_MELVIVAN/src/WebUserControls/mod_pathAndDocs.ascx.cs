@@ -9,6 +9,7 @@ using NLog;
 
 namespace MELVIVAN.WebUserControls
 {
+    using TELRIBEX;
     public partial class mod_pathAndDocs : System.Web.UI.UserControl
     {
 

@@ -11,9 +11,9 @@ namespace MELVIVAN.WebUserControls
         {
             get
             {
-                // Builds a client-side prefix by replacing "$" with "_" and removing "ctl00_" and
-                // "ctl01_", so it matches the names used in the script below.
-                return this.UniqueID.Replace("$", "_").Replace("ctl00_", "").Replace("ctl01_", "");
+                // The client id of the control, so the prefix matches the ids of its child elements
+                // used in the script below.
+                return this.ClientID;
             }
         }
 

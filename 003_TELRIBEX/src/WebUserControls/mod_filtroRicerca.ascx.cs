@@ -150,14 +150,14 @@ namespace TELRIBEX.WebUserControls
             DateTime dtIn = Convert.ToDateTime(utils.obj.StringSessionObj("_inizio"));
             DateTime dtOut = Convert.ToDateTime(utils.obj.StringSessionObj("_fine"));
             // param per piu semplice lettura
-            string pComm = utils.obj.StringSessionObj("srcCommessa").emptyToStar();
-            string pFase = utils.obj.StringSessionObj("srcFase").emptyToStar();
-            string pFont = utils.obj.StringSessionObj("srcFonte").emptyToStar();
-            string pInOut = utils.obj.StringSessionObj("srcInOut").emptyToStar();
-            string pRed = utils.obj.StringSessionObj("srcRedattore").emptyToStar();
+            string pComm = utils.emptyToStar(utils.obj.StringSessionObj("srcCommessa"));
+            string pFase = utils.emptyToStar(utils.obj.StringSessionObj("srcFase"));
+            string pFont = utils.emptyToStar(utils.obj.StringSessionObj("srcFonte"));
+            string pInOut = utils.emptyToStar(utils.obj.StringSessionObj("srcInOut"));
+            string pRed = utils.emptyToStar(utils.obj.StringSessionObj("srcRedattore"));
             // Free text is read from the textbox, not the session, so the count uses what is typed
             // even before it is saved.
-            string pTSearch = txtSearchAll.Text.Trim().emptyToStar();
+            string pTSearch = utils.emptyToStar(txtSearchAll.Text.Trim());
             // visualizzo in label
             lblTotRec.Text = utils.obj.taDoc.getBySearch_Count_only(
                     dtIn,

@@ -5,6 +5,7 @@ namespace TELRIBEX.WebUserControls
     using System;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
+    using System.Web.UI;
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using AjaxControlToolkit;

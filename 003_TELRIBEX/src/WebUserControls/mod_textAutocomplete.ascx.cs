@@ -17,7 +17,7 @@ namespace TELRIBEX.WebUserControls
         {
             get
             {
-                return this.UniqueID.Replace("$", "_").Replace("ctl00_", "").Replace("ctl01_", "");
+                return this.ClientID;
             }
         }
 

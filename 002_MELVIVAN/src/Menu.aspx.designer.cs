@@ -1,0 +1,7 @@
+namespace MELVIVAN
+{
+    public partial class Menu
+    {
+        protected global::MELVIVAN.WebUserControls.mod_menu mod_menu1;
+    }
+}
