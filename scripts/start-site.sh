@@ -55,7 +55,7 @@ http {
     client_max_body_size 50m;
     server {
         listen 127.0.0.1:$PORT;
-        server_name localhost;
+        server_name 127.0.0.1;
         root $SITE;
         location / {
             fastcgi_pass 127.0.0.1:$FCGI_PORT;

@@ -1,0 +1,5 @@
+<%@ Page Language="C#" MasterPageFile="~/CYVEVO/WebMasterPages/AjaxSimpleFull.Master" AutoEventWireup="true" CodeBehind="AnagFasi.aspx.cs" Inherits="MELVIVAN.AnagFasi" %>
+<%@ Register Src="~/WebUserControls/mod_anagFasi.ascx" TagPrefix="uc" TagName="mod_anagFasi" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <uc:mod_anagFasi ID="mod_anagFasi1" runat="server" />
+</asp:Content>

@@ -1,0 +1,8 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Default.aspx.cs" Inherits="MELVIVAN.Default" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>MELVIVAN</title></head>
+<body>
+    <form id="form1" runat="server"></form>
+</body>
+</html>

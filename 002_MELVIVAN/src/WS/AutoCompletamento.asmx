@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="AutoCompletamento.asmx.cs" Class="MELVIVAN.WS.AutoCompletamento" %>

@@ -1,0 +1,8 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="getDocByProto.aspx.cs" Inherits="MELVIVAN.getDocByProto" %>
+<!DOCTYPE html>
+<html>
+<head><title>getDocByProto</title></head>
+<body>
+    <asp:Label ID="lblNumProto" runat="server" />
+</body>
+</html>
