@@ -130,10 +130,15 @@ namespace Siti.Tests
             return m.Groups[1].Value;
         }
 
-        /// <summary>target di __doPostBack che finisce con il suffisso dato, dopo il testo indicato</summary>
-        public string target(string suffisso, string dopo = "")
+        /// <summary>target di __doPostBack che finisce con il suffisso dato, nella riga di tabella che contiene il testo indicato</summary>
+        public string target(string suffisso, string riga = "")
         {
-            Match m = Regex.Match(Pagina.Substring(Pagina.IndexOf(dopo)), "__doPostBack\\(&#39;([^&]*" + Regex.Escape(suffisso) + ")&#39;|__doPostBack\\('([^']*" + Regex.Escape(suffisso) + ")'");
+            string zona = Pagina;
+            foreach (Match tr in Regex.Matches(Pagina, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline))
+            {
+                if (riga != "" && tr.Value.Contains(riga)) { zona = tr.Value; break; }
+            }
+            Match m = Regex.Match(zona, "__doPostBack\\(&#39;([^&]*" + Regex.Escape(suffisso) + ")&#39;|__doPostBack\\('([^']*" + Regex.Escape(suffisso) + ")'");
             Assert.True(m.Success, "postback non trovato: " + suffisso);
             return m.Groups[1].Value + m.Groups[2].Value;
         }

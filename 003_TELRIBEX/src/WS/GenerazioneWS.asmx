@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="GenerazioneWS.asmx.cs" Class="TELRIBEX.WS.AutoCompletamento" %>
