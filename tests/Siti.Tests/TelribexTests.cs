@@ -100,5 +100,24 @@ namespace Siti.Tests
             b.post(new Dictionary<string, string> { { b.campo("hiddenFieldID"), "0101-2026" }, { b.campo("btnPost"), "OK" } });
             Assert.Matches("name=\"[^\"]*txtSel\"[^>]*value=\"0101-2026\"|value=\"0101-2026\"[^>]*name=\"[^\"]*txtSel\"", b.Pagina);
         }
+
+        [Fact]
+        public void MieiDocumentiCaricaEliminaFileTemporanei()
+        {
+            string temp = sito.Cartella + "/TempUpload/TEST.lbianchi";
+            if (Directory.Exists(temp)) Directory.Delete(temp, true);
+            Browser b = sito.browser("TEST\\lbianchi");
+            b.get("MyDocs.aspx");
+            b.carica(b.campo("fileUpload"), new Dictionary<string, string>(), "uno.txt", "due.pdf");
+            Assert.True(File.Exists(temp + "/uno.txt") && File.Exists(temp + "/due.pdf"));
+            b.post(new Dictionary<string, string>(), b.target("lnkGestione"));
+            Assert.Contains("office.png", b.Pagina);
+            Assert.Contains("pdf.png", b.Pagina);
+            string nome = Regex.Match(Regex.Match(b.Pagina, "<tr[^>]*>(?:(?!</tr>).)*uno\\.txt", RegexOptions.Singleline).Value, "name=\"([^\"]*chkSelect)\"").Groups[1].Value;
+            b.post(new Dictionary<string, string> { { nome, "on" }, { b.campo("btnDeleteSel"), "Elimina selezionati" } });
+            Assert.False(File.Exists(temp + "/uno.txt"));
+            Assert.True(File.Exists(temp + "/due.pdf"));
+            Assert.DoesNotContain("uno.txt", b.Pagina);
+        }
     }
 }

@@ -6,5 +6,5 @@
     <asp:LinkButton ID="btnUpdate" runat="server" Text="aggiorna" OnClick="btnUpdate_Click" />
     <asp:Label ID="lblDataOra" runat="server" />
 </div>
-<asp:Menu ID="Menu1" runat="server" DataSourceID="SiteMapDS" Orientation="Horizontal" />
+<asp:Menu ID="Menu1" runat="server" DataSourceID="SiteMapDS" Orientation="Horizontal" RenderingMode="Table" />
 <asp:SiteMapDataSource ID="SiteMapDS" runat="server" />

@@ -6,5 +6,5 @@
     <asp:Label ID="lblDataOra" runat="server" />
     <asp:LinkButton ID="btnUpdate" runat="server" Text="Aggiorna" OnClick="btnUpdate_Click" />
 </div>
-<asp:Menu ID="Menu1" runat="server" DataSourceID="SiteMapDS" Orientation="Horizontal" />
+<asp:Menu ID="Menu1" runat="server" DataSourceID="SiteMapDS" Orientation="Horizontal" RenderingMode="Table" />
 <asp:SiteMapDataSource ID="SiteMapDS" runat="server" />
