@@ -119,5 +119,31 @@ namespace Siti.Tests
             Assert.True(File.Exists(temp + "/due.pdf"));
             Assert.DoesNotContain("uno.txt", b.Pagina);
         }
+
+        [Fact]
+        public void GestioneDocumentiRiservatiSoloAUtentiAbilitati()
+        {
+            Sito.sql("INSERT INTO tbdocumenti (nomefile, fullpath, datadoc, dataric, redattore, isred, oggetto) VALUES " +
+                "('a.txt', '~/Archivio/', now() - interval '1 hour', now(), 'Giuseppe Verdi', false, 'pubblico'), " +
+                "('b.txt', '~/ArchivioRed/', now() - interval '1 hour', now(), 'Giuseppe Verdi', true, 'riservato'), " +
+                "('c.txt', '~/ArchivioRed/', now() - interval '1 hour', now(), 'Laura Bianchi', true, 'riservato')");
+            try
+            {
+                Browser verdi = sito.browser("TEST\\gverdi");
+                verdi.get("GestioneDocumenti.aspx");
+                Assert.Matches("lblTotRec\"[^>]*>1<", verdi.Pagina);
+                Assert.Contains("a.txt", verdi.Pagina);
+                Assert.DoesNotContain("b.txt", verdi.Pagina);
+
+                Browser bianchi = sito.browser("TEST\\lbianchi");
+                bianchi.get("GestioneDocumenti.aspx");
+                Assert.Matches("lblTotRec\"[^>]*>1<", bianchi.Pagina);
+                Assert.Contains("c.txt", bianchi.Pagina);
+            }
+            finally
+            {
+                Sito.sql("DELETE FROM tbdocumenti WHERE nomefile IN ('a.txt', 'b.txt', 'c.txt')");
+            }
+        }
     }
 }
