@@ -100,6 +100,7 @@ INSERT INTO permessi2funzione VALUES
 INSERT INTO commesse VALUES ('0000', extract(year FROM now())::text, 'Senza commessa'),
  ('0101', extract(year FROM now())::text, 'Ponte sul fiume'), ('0102', extract(year FROM now())::text, 'Scuola elementare');
 INSERT INTO fonti VALUES ('Azienda Esempio S.r.l.', '+39 02 0000001', 'ordini@esempio.example'),
- ('Fornitore Alfa S.p.A.', '+39 06 0000002', 'info@alfa.example'), ('Studio Beta', '', 'studio@beta.example');
+ ('Fornitore Alfa S.p.A.', '+39 06 0000002', 'info@alfa.example'), ('Studio Beta', '', 'studio@beta.example'),
+ ('Gamma', '+39 011 0000003', 'info@gamma.example');
 INSERT INTO anagfasi VALUES ('AL', 'Altre attività', 'ALTRE'), ('PR', 'Progettazione', 'PROGETTO'), ('CO', 'Costruzione', 'CANTIERE');
 INSERT INTO anagtags (tag) VALUES ('urgente'), ('contratto'), ('fattura');

@@ -5,12 +5,11 @@ using Xunit;
 
 namespace Siti.Tests
 {
-    public class SitoMelvivan : Sito { public SitoMelvivan() : base("002_MELVIVAN/src", 8190) { } }
+    public class SitoMelvivan : Sito { public SitoMelvivan() : base("002_MELVIVAN/src", 8190, "WS/AutoCompletamento.asmx") { } }
 
-    public class MelvivanTests : IClassFixture<SitoMelvivan>
+    public class MelvivanTests : DocumentiTests<SitoMelvivan>
     {
-        readonly SitoMelvivan sito;
-        public MelvivanTests(SitoMelvivan sito) { this.sito = sito; }
+        public MelvivanTests(SitoMelvivan sito) : base(sito) { }
 
         [Fact]
         public void AccessoRichiedeUtenteEPortaAlMenu()
@@ -57,7 +56,7 @@ namespace Siti.Tests
             int idx = Convert.ToInt32(Sito.sql("INSERT INTO tbdocumenti (nomefile, fullpath, numero, anno, datadoc, dataric) " +
                 "VALUES ('p.txt', '~/DocTemplates/', 7, 1999, now(), now()) RETURNING idxfile"));
             b.get("getDocByProto.aspx?nrProto=1999-0007");
-            Sito.sql("DELETE FROM tbdocumenti WHERE idxfile = " + idx);
+            Sito.sql("DELETE FROM tbdocumenti WHERE idxfile = @p0", idx);
             Assert.Equal("/DocTemplates/1999-0007_p.txt", b.Indirizzo);
         }
 

@@ -23,11 +23,14 @@ namespace Siti.Tests
         public static readonly string Radice = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
         public readonly string Cartella;
         public readonly string Url;
+        /// <summary>web service dei suggerimenti del sito</summary>
+        public readonly string Servizio;
         readonly Process proc;
 
-        protected Sito(string cartella, int porta)
+        protected Sito(string cartella, int porta, string servizio)
         {
             Cartella = Path.Combine(Radice, cartella);
+            Servizio = servizio;
             Url = string.Format("http://127.0.0.1:{0}/", porta);
             ProcessStartInfo psi = new ProcessStartInfo("setsid", string.Format("{0}/scripts/start-site.sh {1} {2}", Radice, cartella, porta))
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = Radice };
@@ -44,12 +47,15 @@ namespace Siti.Tests
             return new Browser(Url, utente);
         }
 
-        public static object sql(string testo)
+        /// <summary>primo valore della query, con i valori passati come parametri @p0, @p1...</summary>
+        public static object sql(string testo, params object[] valori)
         {
             using (NpgsqlConnection con = new NpgsqlConnection("Host=127.0.0.1;Port=5432;Database=telribex;Username=telribex;Password=telribex"))
             {
                 con.Open();
-                return new NpgsqlCommand(testo, con).ExecuteScalar();
+                NpgsqlCommand cmd = new NpgsqlCommand(testo, con);
+                for (int i = 0; i < valori.Length; i++) cmd.Parameters.AddWithValue("p" + i, valori[i]);
+                return cmd.ExecuteScalar();
             }
         }
 
@@ -141,6 +147,22 @@ namespace Siti.Tests
             Match m = Regex.Match(zona, "__doPostBack\\(&#39;([^&]*" + Regex.Escape(suffisso) + ")&#39;|__doPostBack\\('([^']*" + Regex.Escape(suffisso) + ")'");
             Assert.True(m.Success, "postback non trovato: " + suffisso);
             return m.Groups[1].Value + m.Groups[2].Value;
+        }
+
+        /// <summary>clic su un ImageButton (il browser manda le coordinate del clic)</summary>
+        public string clicImmagine(string suffisso)
+        {
+            string nome = campo(suffisso);
+            return post(new Dictionary<string, string> { { nome + ".x", "1" }, { nome + ".y", "1" } });
+        }
+
+        /// <summary>nome della casella di spunta con il suffisso dato nella riga di tabella che contiene il testo</summary>
+        public string casella(string suffisso, string riga)
+        {
+            Match tr = Regex.Match(Pagina, "<tr[^>]*>(?:(?!</tr>).)*" + Regex.Escape(riga) + "(?:(?!</tr>).)*</tr>", RegexOptions.Singleline);
+            Match m = Regex.Match(tr.Value, "name=\"([^\"]*" + Regex.Escape(suffisso) + ")\"");
+            Assert.True(m.Success, "casella non trovata: " + suffisso + " in " + riga);
+            return m.Groups[1].Value;
         }
 
         static string attr(string tag, string nome)

@@ -7,12 +7,11 @@ using Xunit;
 
 namespace Siti.Tests
 {
-    public class SitoTelribex : Sito { public SitoTelribex() : base("003_TELRIBEX/src", 8180) { } }
+    public class SitoTelribex : Sito { public SitoTelribex() : base("003_TELRIBEX/src", 8180, "WS/GenerazioneWS.asmx") { } }
 
-    public class TelribexTests : IClassFixture<SitoTelribex>
+    public class TelribexTests : DocumentiTests<SitoTelribex>
     {
-        readonly SitoTelribex sito;
-        public TelribexTests(SitoTelribex sito) { this.sito = sito; }
+        public TelribexTests(SitoTelribex sito) : base(sito) { }
 
         [Fact]
         public void AccessoMasterPageEMenu()
@@ -102,48 +101,20 @@ namespace Siti.Tests
         }
 
         [Fact]
-        public void MieiDocumentiCaricaEliminaFileTemporanei()
+        public void PercorsoInArchivioEntroILimitiDiLunghezza()
         {
-            string temp = sito.Cartella + "/TempUpload/TEST.lbianchi";
-            if (Directory.Exists(temp)) Directory.Delete(temp, true);
-            Browser b = sito.browser("TEST\\lbianchi");
-            b.get("MyDocs.aspx");
-            b.carica(b.campo("fileUpload"), new Dictionary<string, string>(), "uno.txt", "due.pdf");
-            Assert.True(File.Exists(temp + "/uno.txt") && File.Exists(temp + "/due.pdf"));
-            b.post(new Dictionary<string, string>(), b.target("lnkGestione"));
-            Assert.Contains("office.png", b.Pagina);
-            Assert.Contains("pdf.png", b.Pagina);
-            string nome = Regex.Match(Regex.Match(b.Pagina, "<tr[^>]*>(?:(?!</tr>).)*uno\\.txt", RegexOptions.Singleline).Value, "name=\"([^\"]*chkSelect)\"").Groups[1].Value;
-            b.post(new Dictionary<string, string> { { nome, "on" }, { b.campo("btnDeleteSel"), "Elimina selezionati" } });
-            Assert.False(File.Exists(temp + "/uno.txt"));
-            Assert.True(File.Exists(temp + "/due.pdf"));
-            Assert.DoesNotContain("uno.txt", b.Pagina);
-        }
+            // oggetto accorciato a maxPathLenght (50); se il percorso supera maxFullPathLenght (200) l'oggetto cede la differenza
+            string oggetto = new string('A', 40) + new string('B', 40);
+            string inizio = "/0101-" + Anno + "/PR_-_Progettazione/Out/";
+            Browser b = sito.browser("TEST\\gverdi");
+            compilaMetadati(b, oggetto, fonte: "Gamma");
+            Assert.Equal(inizio + "Gamma/" + DateTime.Now.ToString("yyMMdd_") + new string('A', 23) + "..." + new string('B', 24) + "/", testo(b.Pagina, "lblFullPath"));
 
-        [Fact]
-        public void GestioneDocumentiRiservatiSoloAUtentiAbilitati()
-        {
-            Sito.sql("INSERT INTO tbdocumenti (nomefile, fullpath, datadoc, dataric, redattore, isred, oggetto) VALUES " +
-                "('a.txt', '~/Archivio/', now() - interval '1 hour', now(), 'Giuseppe Verdi', false, 'pubblico'), " +
-                "('b.txt', '~/ArchivioRed/', now() - interval '1 hour', now(), 'Giuseppe Verdi', true, 'riservato'), " +
-                "('c.txt', '~/ArchivioRed/', now() - interval '1 hour', now(), 'Laura Bianchi', true, 'riservato')");
-            try
-            {
-                Browser verdi = sito.browser("TEST\\gverdi");
-                verdi.get("GestioneDocumenti.aspx");
-                Assert.Matches("lblTotRec\"[^>]*>1<", verdi.Pagina);
-                Assert.Contains("a.txt", verdi.Pagina);
-                Assert.DoesNotContain("b.txt", verdi.Pagina);
-
-                Browser bianchi = sito.browser("TEST\\lbianchi");
-                bianchi.get("GestioneDocumenti.aspx");
-                Assert.Matches("lblTotRec\"[^>]*>1<", bianchi.Pagina);
-                Assert.Contains("c.txt", bianchi.Pagina);
-            }
-            finally
-            {
-                Sito.sql("DELETE FROM tbdocumenti WHERE nomefile IN ('a.txt', 'b.txt', 'c.txt')");
-            }
+            string fonte = new string('F', 140);
+            compilaMetadati(b, oggetto, fonte: fonte);
+            string percorso = testo(b.Pagina, "lblFullPath");
+            Assert.Equal(inizio + fonte + "/" + DateTime.Now.ToString("yyMMdd_") + "AAAAAAA...BBBBBBB/", percorso);
+            Assert.Equal(200, percorso.Length);
         }
     }
 }
