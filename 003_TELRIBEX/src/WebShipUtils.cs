@@ -392,7 +392,7 @@ namespace TELRIBEX
 			string pathArchivio = docsData.path;
 			
 			if (pathArchivio != "") {
-				pathArchivio = string.Format("{0}{1}", utils.obj.confReadString("archiveDir"), docsData.path);
+				pathArchivio = string.Format("{0}{1}", utils.obj.confReadString(docsData.isRed ? "archiveDirRed" : "archiveDir"), docsData.path);
 				// elimina solo se c'è qualcosa
 				fileMover.obj.eliminaFile(pathArchivio, TELRIBEX.WebShipUtils.nomeFileFullFromIdxFile(idxFile));
 

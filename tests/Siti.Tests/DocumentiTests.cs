@@ -324,15 +324,16 @@ namespace Siti.Tests
         [Fact]
         public void SostituisceIlFileCambiaITagESvuotaIlRecord()
         {
-            int idx = documento("sostituito.txt", "Mario Rossi");
-            string cartella = string.Format("{0}/Archivio/0101-{1}/PR_-_Progettazione/Out/Prova/{2}_", sito.Cartella, Anno, idx);
+            // documento riservato: il file sostituito resta nell'archivio riservato
+            int idx = documento("sostituito.txt", "Mario Rossi", riservato: true);
+            string cartella = string.Format("{0}/ArchivioRed/0101-{1}/PR_-_Progettazione/Out/Prova/{2}_", sito.Cartella, Anno, idx);
             try
             {
                 Browser b = sito.browser();
                 b.get("GestioneDocumenti.aspx");
                 b.post(new Dictionary<string, string>(), b.target("lnkEdit", idx + "_sostituito.txt"));
                 b.carica(b.campo("fileUplAsync"), new Dictionary<string, string>(), "nuovo.pdf");
-                Assert.Equal("nuovo.pdf", Sito.sql("SELECT nomefile FROM tbdocumenti WHERE idxfile = @p0", idx));
+                Assert.Equal("nuovo.pdf|~/ArchivioRed/0101-" + Anno + "/PR_-_Progettazione/Out/Prova/", Sito.sql("SELECT nomefile || '|' || fullpath FROM tbdocumenti WHERE idxfile = @p0", idx));
                 Assert.Equal("contenuto di nuovo.pdf", File.ReadAllText(cartella + "nuovo.pdf"));
                 Assert.False(File.Exists(cartella + "sostituito.txt"));
 
