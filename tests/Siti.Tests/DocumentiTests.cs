@@ -113,13 +113,18 @@ namespace Siti.Tests
                 string archiviato = string.Format("{0}/Archivio{1}{2}-{3:0000}_relazione.txt", sito.Cartella, percorso, Anno, atteso);
                 Assert.Equal("contenuto di relazione.txt", File.ReadAllText(archiviato));
                 Assert.False(File.Exists(sito.Cartella + "/TempUpload/TEST.mrossi/relazione.txt"));
-                Assert.True(File.Exists(sito.Cartella + "/TempUpload/TEST.mrossi/resta.txt"));
+
+                // riservato: nell'archivio riservato
+                compilaMetadati(b, "Relazione di prova", altri: new Dictionary<string, string> { { "chkIsRed", "on" } });
+                b.post(new Dictionary<string, string> { { b.casella("chkSelect", "resta.txt"), "on" }, { b.campo("btnSubmit"), "Archivia i file selezionati" } });
+                Assert.Equal("~/ArchivioRed" + percorso, Sito.sql("SELECT fullpath FROM tbdocumenti WHERE nomefile = 'resta.txt' AND isred"));
+                Assert.True(File.Exists(sito.Cartella + "/ArchivioRed" + percorso + Sito.sql("SELECT nome FROM v_tbdocumenti WHERE nomefile = 'resta.txt'")));
                 // il protocollo segnaposto del giorno (dateIsOk), riservato
                 Assert.Equal(1L, Sito.sql("SELECT count(*) FROM tbdocumenti WHERE numerocommessa = '0000' AND datadoc >= current_date AND isred AND numero > 0"));
             }
             finally
             {
-                Sito.sql("DELETE FROM tbdocumenti WHERE nomefile IN ('vecchio.txt', 'relazione.txt')");
+                Sito.sql("DELETE FROM tbdocumenti WHERE nomefile IN ('vecchio.txt', 'relazione.txt', 'resta.txt')");
             }
         }
 
