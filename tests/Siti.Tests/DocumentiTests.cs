@@ -43,9 +43,9 @@ namespace Siti.Tests
 
         protected static bool modificabile(Browser b, string riga)
         {
-            Match tr = Regex.Match(b.Pagina, "<tr[^>]*>(?:(?!</tr>).)*" + Regex.Escape(riga) + "(?:(?!</tr>).)*</tr>", RegexOptions.Singleline);
-            Assert.True(tr.Success, "riga non trovata: " + riga);
-            return tr.Value.Contains("lnkEdit");
+            string tr = b.riga(riga);
+            Assert.True(tr != null, "riga non trovata: " + riga);
+            return tr.Contains("lnkEdit");
         }
 
         protected static string testo(string pagina, string suffissoId)
@@ -56,7 +56,7 @@ namespace Siti.Tests
         /// <summary>documento inserito a mano, con il suo file in archivio (riservato se indicato)</summary>
         protected int documento(string nomeFile, string redattore, string oggetto = "da modificare", bool riservato = false)
         {
-            string cartella = riservato ? "~/ArchivioRed/0101-" + Anno + "/PR_-_Progettazione/Out/Prova/" : "~/Archivio/0101-" + Anno + "/PR_-_Progettazione/Out/Prova/";
+            string cartella = (riservato ? "~/ArchivioRed" : "~/Archivio") + "/0101-" + Anno + "/PR_-_Progettazione/Out/Prova/";
             int idx = Convert.ToInt32(Sito.sql("INSERT INTO tbdocumenti (nomefile, fullpath, datadoc, dataric, numerocommessa, annocommessa, " +
                 "fase, fonte, inout, oggetto, redattore, isred) VALUES (@p0, @p1, current_date + interval '1 minute', now(), '0101', @p2, 'PR - Progettazione', " +
                 "'Prova', 'Out', @p3, @p4, @p5) RETURNING idxfile", nomeFile, cartella, Anno.ToString(), oggetto, redattore, riservato));
@@ -138,14 +138,14 @@ namespace Siti.Tests
                 compilaMetadati(b, "Lettera", fonte: "Gamma");
                 b.post(new Dictionary<string, string> { { b.campo("btnGenLettera"), "x" } });
                 Assert.Equal("/GestioneDocumenti.aspx", b.Indirizzo);
-                string[] lettera = ((string)Sito.sql("SELECT fullpath || '|' || anno || '-' || lpad(numero::text, 4, '0') || '|' || numero || '-' || anno " +
-                    "|| '|' || numerocommessa || '-' || annocommessa || '|' || oggetto || '|' || fonte FROM tbdocumenti WHERE nomefile = 'PRIVALIN-Lettera.docx'")).Split('|');
-                Assert.Equal("0101-" + Anno + "|Lettera", lettera[3] + "|" + lettera[4]);
-                string docx = string.Format("{0}{1}{2}_PRIVALIN-Lettera.docx", sito.Cartella, lettera[0].Substring(1), lettera[1]);
+                string[] lettera = ((string)Sito.sql("SELECT fullpath || nome || '|' || numero || '-' || anno || '|' || commessa || '|' || oggetto || '|' || fonte " +
+                    "FROM v_tbdocumenti WHERE nomefile = 'PRIVALIN-Lettera.docx'")).Split('|');
+                Assert.Equal("0101-" + Anno + "|Lettera", lettera[2] + "|" + lettera[3]);
+                string docx = sito.Cartella + lettera[0].Substring(1);
                 using (ZipArchive zip = ZipFile.OpenRead(docx))
                 {
                     string xml = new StreamReader(zip.GetEntry("word/document.xml").Open()).ReadToEnd();
-                    foreach (string valore in new[] { lettera[2], lettera[3], lettera[4], lettera[5], "Rossi Mario", "+39 011 0000003" })
+                    foreach (string valore in new[] { lettera[1], lettera[2], lettera[3], lettera[4], "Rossi Mario", "+39 011 0000003" })
                         Assert.Contains(">" + valore + "<", xml);
                     Assert.DoesNotContain("NumProt", xml);
                 }
@@ -158,12 +158,11 @@ namespace Siti.Tests
 
                 compilaMetadati(b, "Mail", fonte: "Gamma");
                 b.post(new Dictionary<string, string> { { b.campo("btnGenMail"), "x" } });
-                string[] mail = ((string)Sito.sql("SELECT fullpath || '|' || anno || '-' || lpad(numero::text, 4, '0') || '|' || numero || '-' || anno " +
-                    "FROM tbdocumenti WHERE nomefile = 'email.eml'")).Split('|');
-                string eml = File.ReadAllText(string.Format("{0}{1}{2}_email.eml", sito.Cartella, mail[0].Substring(1), mail[1]));
+                string[] mail = ((string)Sito.sql("SELECT fullpath || nome || '|' || numero || '-' || anno FROM v_tbdocumenti WHERE nomefile = 'email.eml'")).Split('|');
+                string eml = File.ReadAllText(sito.Cartella + mail[0].Substring(1));
                 Assert.StartsWith("X-Unsent: 1", eml);
                 Assert.Contains("To: info@gamma.example", eml);
-                Assert.Matches("Subject: .*" + mail[2], eml);
+                Assert.Matches("Subject: .*" + mail[1], eml);
                 Assert.Contains("Mail", eml);
                 // un solo protocollo segnaposto nel giorno, per quanti documenti si generino
                 Assert.Equal(1L, Sito.sql("SELECT count(*) FROM tbdocumenti WHERE numerocommessa = '0000' AND datadoc >= current_date AND nomefile = 'PRIVALIN-Proto.docx'"));

@@ -139,14 +139,17 @@ namespace Siti.Tests
         /// <summary>target di __doPostBack che finisce con il suffisso dato, nella riga di tabella che contiene il testo indicato</summary>
         public string target(string suffisso, string riga = "")
         {
-            string zona = Pagina;
-            foreach (Match tr in Regex.Matches(Pagina, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline))
-            {
-                if (riga != "" && tr.Value.Contains(riga)) { zona = tr.Value; break; }
-            }
+            string zona = (riga != "" ? this.riga(riga) : null) ?? Pagina;
             Match m = Regex.Match(zona, "__doPostBack\\(&#39;([^&]*" + Regex.Escape(suffisso) + ")&#39;|__doPostBack\\('([^']*" + Regex.Escape(suffisso) + ")'");
             Assert.True(m.Success, "postback non trovato: " + suffisso);
             return m.Groups[1].Value + m.Groups[2].Value;
+        }
+
+        /// <summary>prima riga di tabella (tr) della pagina che contiene il testo, null se non c'è</summary>
+        public string riga(string testo)
+        {
+            Match tr = Regex.Match(Pagina, "<tr[^>]*>(?:(?!</tr>).)*" + Regex.Escape(testo) + "(?:(?!</tr>).)*</tr>", RegexOptions.Singleline);
+            return tr.Success ? tr.Value : null;
         }
 
         /// <summary>clic su un ImageButton (il browser manda le coordinate del clic)</summary>
@@ -159,8 +162,7 @@ namespace Siti.Tests
         /// <summary>nome della casella di spunta con il suffisso dato nella riga di tabella che contiene il testo</summary>
         public string casella(string suffisso, string riga)
         {
-            Match tr = Regex.Match(Pagina, "<tr[^>]*>(?:(?!</tr>).)*" + Regex.Escape(riga) + "(?:(?!</tr>).)*</tr>", RegexOptions.Singleline);
-            Match m = Regex.Match(tr.Value, "name=\"([^\"]*" + Regex.Escape(suffisso) + ")\"");
+            Match m = Regex.Match(this.riga(riga) ?? "", "name=\"([^\"]*" + Regex.Escape(suffisso) + ")\"");
             Assert.True(m.Success, "casella non trovata: " + suffisso + " in " + riga);
             return m.Groups[1].Value;
         }
