@@ -49,6 +49,10 @@ CREATE TABLE tbmetadataset (
 CREATE VIEW v_selfonti AS SELECT fonte AS label, fonte AS value FROM fonti;
 CREATE VIEW v_selfonti_expl AS SELECT fonte, fax, email FROM fonti;
 CREATE VIEW v_selemailfornitori AS SELECT fonte AS codforn, email FROM fonti;
+-- i siti memorizzano la fonte dopo utils.cleanPathName (punti tolti, spazi e segni cambiati): il fornitore si
+-- ritrova confrontando solo lettere e cifre
+CREATE FUNCTION chiavefonte(text) RETURNS text IMMUTABLE LANGUAGE sql AS $$
+    SELECT regexp_replace(replace($1, '&', 'e'), '[^[:alnum:]]', '', 'g') $$;
 CREATE VIEW v_selcommesse AS
 SELECT numero || '-' || anno || ' ' || coalesce(descrizione, '') AS label, numero || '-' || anno AS value FROM commesse;
 CREATE VIEW v_selfasi AS SELECT codfase || ' - ' || coalesce(descrizione, '') AS label, foldername AS value FROM anagfasi;
@@ -100,7 +104,6 @@ INSERT INTO permessi2funzione VALUES
 INSERT INTO commesse VALUES ('0000', extract(year FROM now())::text, 'Senza commessa'),
  ('0101', extract(year FROM now())::text, 'Ponte sul fiume'), ('0102', extract(year FROM now())::text, 'Scuola elementare');
 INSERT INTO fonti VALUES ('Azienda Esempio S.r.l.', '+39 02 0000001', 'ordini@esempio.example'),
- ('Fornitore Alfa S.p.A.', '+39 06 0000002', 'info@alfa.example'), ('Studio Beta', '', 'studio@beta.example'),
- ('Gamma', '+39 011 0000003', 'info@gamma.example');
+ ('Fornitore Alfa S.p.A.', '+39 06 0000002', 'info@alfa.example'), ('Studio Beta', '', 'studio@beta.example');
 INSERT INTO anagfasi VALUES ('AL', 'Altre attività', 'ALTRE'), ('PR', 'Progettazione', 'PROGETTO'), ('CO', 'Costruzione', 'CANTIERE');
 INSERT INTO anagtags (tag) VALUES ('urgente'), ('contratto'), ('fattura');

@@ -135,7 +135,8 @@ namespace Siti.Tests
             Browser b = sito.browser();
             try
             {
-                compilaMetadati(b, "Lettera", fonte: "Gamma");
+                // il fornitore si ritrova dal nome memorizzato dopo cleanPathName (punti e spazi tolti o cambiati)
+                compilaMetadati(b, "Lettera");
                 b.post(new Dictionary<string, string> { { b.campo("btnGenLettera"), "x" } });
                 Assert.Equal("/GestioneDocumenti.aspx", b.Indirizzo);
                 string[] lettera = ((string)Sito.sql("SELECT fullpath || nome || '|' || numero || '-' || anno || '|' || commessa || '|' || oggetto || '|' || fonte " +
@@ -145,7 +146,7 @@ namespace Siti.Tests
                 using (ZipArchive zip = ZipFile.OpenRead(docx))
                 {
                     string xml = new StreamReader(zip.GetEntry("word/document.xml").Open()).ReadToEnd();
-                    foreach (string valore in new[] { lettera[1], lettera[2], lettera[3], lettera[4], "Rossi Mario", "+39 011 0000003" })
+                    foreach (string valore in new[] { lettera[1], lettera[2], lettera[3], lettera[4], "Rossi Mario", "+39 06 0000002" })
                         Assert.Contains(">" + valore + "<", xml);
                     Assert.DoesNotContain("NumProt", xml);
                 }
@@ -156,12 +157,12 @@ namespace Siti.Tests
                 b.post(new Dictionary<string, string> { { b.campo("btnGenFax"), "x" } });
                 Assert.Equal("0000", Sito.sql("SELECT numerocommessa FROM tbdocumenti WHERE nomefile = 'PRIVALIN-Fax_noPrj.docx'"));
 
-                compilaMetadati(b, "Mail", fonte: "Gamma");
+                compilaMetadati(b, "Mail");
                 b.post(new Dictionary<string, string> { { b.campo("btnGenMail"), "x" } });
                 string[] mail = ((string)Sito.sql("SELECT fullpath || nome || '|' || numero || '-' || anno FROM v_tbdocumenti WHERE nomefile = 'email.eml'")).Split('|');
                 string eml = File.ReadAllText(sito.Cartella + mail[0].Substring(1));
                 Assert.StartsWith("X-Unsent: 1", eml);
-                Assert.Contains("To: info@gamma.example", eml);
+                Assert.Contains("To: info@alfa.example", eml);
                 Assert.Matches("Subject: .*" + mail[1], eml);
                 Assert.Contains("Mail", eml);
                 // un solo protocollo segnaposto nel giorno, per quanti documenti si generino
@@ -229,6 +230,7 @@ namespace Siti.Tests
             Sito.sql("INSERT INTO tbdocumenti (nomefile, datadoc, dataric, numerocommessa, annocommessa, inout, oggetto, redattore) VALUES " +
                 "('verdi.txt', now() - interval '1 hour', now(), '0102', extract(year FROM now()), 'In', 'Verbale Verdi', 'Giuseppe Verdi'), " +
                 "('vecchio.txt', now() - interval '60 days', now(), '0102', extract(year FROM now()), 'In', 'Verbale vecchio', 'Mario Rossi')");
+            Sito.sql("INSERT INTO tags2doc SELECT idxfile, 2 FROM tbdocumenti WHERE nomefile = 'r5.txt'");
             try
             {
                 Browser b = sito.browser();
@@ -266,6 +268,10 @@ namespace Siti.Tests
                 Assert.Equal("1", testo(b.Pagina, "lblTotRec"));
                 Assert.Contains("r1.txt", b.Pagina);
                 Assert.Equal(1, righe());
+                // un tag suggerito dal campo di ricerca
+                b.post(new Dictionary<string, string> { { b.campo("txtSearchAll"), "contratto" } }, b.campo("txtSearchAll"));
+                Assert.Equal("1", testo(b.Pagina, "lblTotRec"));
+                Assert.Contains("r5.txt", b.Pagina);
             }
             finally
             {
@@ -330,12 +336,19 @@ namespace Siti.Tests
         {
             // documento riservato: il file sostituito resta nell'archivio riservato
             int idx = documento("sostituito.txt", "Mario Rossi", riservato: true);
+            int conTag = documento("contag.txt", "Mario Rossi");
+            Sito.sql("INSERT INTO tags2doc VALUES (@p0, 2), (@p0, 3)", conTag);
             string cartella = string.Format("{0}/ArchivioRed/0101-{1}/PR_-_Progettazione/Out/Prova/{2}_", sito.Cartella, Anno, idx);
             try
             {
                 Browser b = sito.browser();
                 b.get("GestioneDocumenti.aspx");
+                // i tag del record modificato prima non restano spuntati
+                b.post(new Dictionary<string, string>(), b.target("lnkEdit", conTag + "_contag.txt"));
+                Assert.Equal(2, Regex.Matches(b.Pagina, "cblTags[^>]*checked").Count);
+                b.post(new Dictionary<string, string>(), b.target("lnkCancel"));
                 b.post(new Dictionary<string, string>(), b.target("lnkEdit", idx + "_sostituito.txt"));
+                Assert.DoesNotMatch("cblTags[^>]*checked", b.Pagina);
                 b.carica(b.campo("fileUplAsync"), new Dictionary<string, string>(), "nuovo.pdf");
                 Assert.Equal("nuovo.pdf|~/ArchivioRed/0101-" + Anno + "/PR_-_Progettazione/Out/Prova/", Sito.sql("SELECT nomefile || '|' || fullpath FROM tbdocumenti WHERE idxfile = @p0", idx));
                 Assert.Equal("contenuto di nuovo.pdf", File.ReadAllText(cartella + "nuovo.pdf"));
@@ -353,7 +366,7 @@ namespace Siti.Tests
             }
             finally
             {
-                Sito.sql("DELETE FROM tbdocumenti WHERE idxfile = @p0", idx);
+                Sito.sql("DELETE FROM tbdocumenti WHERE idxfile IN (@p0, @p1)", idx, conTag);
             }
         }
     }

@@ -53,10 +53,13 @@ namespace Siti.Tests
             b.get("getDocByProto.aspx?nrProto=1999-0001");
             Assert.Contains("non è stato possibile trovare il doc con nr. proto 1999-0001", b.Pagina);
 
-            int idx = Convert.ToInt32(Sito.sql("INSERT INTO tbdocumenti (nomefile, fullpath, numero, anno, datadoc, dataric) " +
-                "VALUES ('p.txt', '~/DocTemplates/', 7, 1999, now(), now()) RETURNING idxfile"));
+            // un numero illeggibile resta 0, e 0 è "senza protocollo": nessun documento
+            Sito.sql("INSERT INTO tbdocumenti (nomefile, fullpath, numero, anno, datadoc, dataric) VALUES " +
+                "('p.txt', '~/DocTemplates/', 7, 1999, now(), now()), ('senzaproto.txt', '~/DocTemplates/', 0, 1999, now(), now())");
+            b.get("getDocByProto.aspx?nrProto=1999-84");
+            Assert.Contains("non è stato possibile trovare il doc con nr. proto 1999-84", b.Pagina);
             b.get("getDocByProto.aspx?nrProto=1999-0007");
-            Sito.sql("DELETE FROM tbdocumenti WHERE idxfile = @p0", idx);
+            Sito.sql("DELETE FROM tbdocumenti WHERE anno = 1999");
             Assert.Equal("/DocTemplates/1999-0007_p.txt", b.Indirizzo);
         }
 

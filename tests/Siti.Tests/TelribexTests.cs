@@ -107,8 +107,8 @@ namespace Siti.Tests
             string oggetto = new string('A', 40) + new string('B', 40);
             string inizio = "/0101-" + Anno + "/PR_-_Progettazione/Out/";
             Browser b = sito.browser("TEST\\gverdi");
-            compilaMetadati(b, oggetto, fonte: "Gamma");
-            Assert.Equal(inizio + "Gamma/" + DateTime.Now.ToString("yyMMdd_") + new string('A', 23) + "..." + new string('B', 24) + "/", testo(b.Pagina, "lblFullPath"));
+            compilaMetadati(b, oggetto, fonte: "Studio Beta");
+            Assert.Equal(inizio + "Studio_Beta/" + DateTime.Now.ToString("yyMMdd_") + new string('A', 23) + "..." + new string('B', 24) + "/", testo(b.Pagina, "lblFullPath"));
 
             string fonte = new string('F', 140);
             compilaMetadati(b, oggetto, fonte: fonte);

@@ -89,13 +89,14 @@ namespace LantaRel.DS_WebScipTableAdapters
     {
         /// <summary>
         /// filtri della ricerca: periodo su DataDoc, riservati solo se ammessi, "*" (o vuoto) = qualunque valore,
-        /// testo libero cercato in oggetto, nome file, fonte, fase e commessa
+        /// testo libero cercato in oggetto, nome file, fonte, fase, commessa e tag del documento
         /// </summary>
         const string filtri = " FROM v_tbdocumenti WHERE datadoc >= @p0 AND datadoc < @p1 AND (@p2 OR NOT isred)" +
             " AND (coalesce(@p3::text, '*') IN ('*', '') OR commessa = @p3) AND (coalesce(@p4::text, '*') IN ('*', '') OR fase = @p4)" +
             " AND (coalesce(@p5::text, '*') IN ('*', '') OR fonte = @p5) AND (coalesce(@p6::text, '*') IN ('*', '') OR inout = @p6)" +
             " AND (coalesce(@p7::text, '*') IN ('*', '') OR redattore = @p7) AND (coalesce(@p8::text, '*') IN ('*', '')" +
-            " OR concat_ws(' ', oggetto, nomefile, fonte, fase, commessa) ILIKE '%' || @p8 || '%')";
+            " OR concat_ws(' ', oggetto, nomefile, fonte, fase, commessa, (SELECT string_agg(t.tag, ' ') FROM tags2doc d" +
+            " JOIN anagtags t ON t.idxtag = d.idxtag WHERE d.idxfile = v_tbdocumenti.idxfile)) ILIKE '%' || @p8 || '%')";
 
         public tbDocumentiDataTable getByIdxFile(int idxFile)
         {
@@ -104,7 +105,7 @@ namespace LantaRel.DS_WebScipTableAdapters
 
         public tbDocumentiDataTable getByProto(int anno, int numero)
         {
-            return riempi<tbDocumentiDataTable>("SELECT * FROM v_tbdocumenti WHERE anno = @p0 AND numero = @p1", anno, numero);
+            return riempi<tbDocumentiDataTable>("SELECT * FROM v_tbdocumenti WHERE anno = @p0 AND numero = @p1 AND numero > 0", anno, numero);
         }
 
         public tbDocumentiDataTable getBySearch(DateTime dataInizio, DateTime dataFine, string Commessa, string Fase, string Fonte,

@@ -157,7 +157,7 @@ namespace LantaRel.DS_utilsTableAdapters
     {
         public v_selEmailFornitoriDataTable getByCodForn(string codForn)
         {
-            return riempi<v_selEmailFornitoriDataTable>("SELECT * FROM v_selemailfornitori WHERE codforn = @p0", codForn);
+            return riempi<v_selEmailFornitoriDataTable>("SELECT * FROM v_selemailfornitori WHERE chiavefonte(codforn) = chiavefonte(@p0)", codForn);
         }
     }
 
@@ -165,7 +165,7 @@ namespace LantaRel.DS_utilsTableAdapters
     {
         public v_selFonti_explDataTable getByFonte(string fonte)
         {
-            return riempi<v_selFonti_explDataTable>("SELECT * FROM v_selfonti_expl WHERE fonte = @p0", fonte);
+            return riempi<v_selFonti_explDataTable>("SELECT * FROM v_selfonti_expl WHERE chiavefonte(fonte) = chiavefonte(@p0)", fonte);
         }
     }
 }

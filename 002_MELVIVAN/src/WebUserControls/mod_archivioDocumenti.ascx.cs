@@ -304,9 +304,9 @@ namespace MELVIVAN.WebUserControls
             if (p)
             {
                 docMetaDataSet rSel = WebShipUtils.mng.docMetaFromIdxFile(WebShipUtils.mng.idxFileEdit);
+                cblTags.DataBind();
                 if (rSel.tags.Count > 0)
                 {
-                    cblTags.DataBind();
                     foreach (string tag in rSel.tags)
                     {
                         cblTags.Items.FindByValue(tag).Selected = true;

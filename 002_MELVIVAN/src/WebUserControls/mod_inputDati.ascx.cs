@@ -215,11 +215,11 @@ namespace MELVIVAN.WebUserControls
                 txtDataDoc.Text = _val.dataDoc.ToShortDateString();
                 txtDataRic.Text = _val.dataRic.ToShortDateString();
                 chkIsRed.Checked = _val.isRed;
+                // The list is bound before selecting, so the stored tags exist as items and earlier
+                // ticks are cleared; FindByValue returns null for a tag that is no longer listed.
+                cblTags.DataBind();
                 if (_val.tags.Count > 0)
                 {
-                    // The list is bound before selecting, so the stored tags exist as items;
-                    // FindByValue returns null for a tag that is no longer listed.
-                    cblTags.DataBind();
                     foreach (String itm in _val.tags)
                     {
                         cblTags.Items.FindByValue(itm).Selected = true;

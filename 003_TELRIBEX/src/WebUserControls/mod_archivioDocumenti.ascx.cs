@@ -224,9 +224,9 @@ namespace TELRIBEX.WebUserControls
             { 
                 //bind tags
                 docMetaDataSet ds = WebShipUtils.mng.docMetaFromIdxFile(WebShipUtils.mng.idxFileEdit);
+                cblTags.DataBind();
                 if (ds.tags.Count > 0)
                 {
-                    cblTags.DataBind();
                     foreach (string tag in ds.tags)
                     {
                         cblTags.Items.FindByValue(tag).Selected = true;

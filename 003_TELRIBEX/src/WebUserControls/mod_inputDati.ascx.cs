@@ -92,13 +92,11 @@ namespace TELRIBEX.WebUserControls
                 this.txtDataDoc.Text = data.dataDoc.ToShortDateString();
                 this.txtDataRic.Text = data.dataRic.ToShortDateString();
                 this.chkIsRed.Checked = data.isRed;
-                // Tags are only selected, never cleared. With an empty tag list, earlier
-                // selections stay as they were.
+                // The list is bound before matching so FindByValue sees the items and earlier
+                // selections are cleared. Tags no longer in the list are skipped.
+                this.cblTags.DataBind();
                 if (data.tags.Count > 0)
                 {
-                    // The list is bound before matching so FindByValue sees the items. Tags no
-                    // longer in the list are skipped.
-                    this.cblTags.DataBind();
                     foreach (string tag in data.tags)
                     {
                         ListItem item = this.cblTags.Items.FindByValue(tag);
