@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="getDocByProto.aspx.cs" Inherits="MELVIVAN.getDocByProto" %>
 <!DOCTYPE html>
 <html>
-<head><title>getDocByProto</title></head>
+<head><meta charset="utf-8" /><title>getDocByProto</title></head>
 <body>
     <asp:Label ID="lblNumProto" runat="server" />
 </body>

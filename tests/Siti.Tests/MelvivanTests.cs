@@ -52,6 +52,7 @@ namespace Siti.Tests
 
             b.get("getDocByProto.aspx?nrProto=1999-0001");
             Assert.Contains("non è stato possibile trovare il doc con nr. proto 1999-0001", b.Pagina);
+            Assert.Contains("<meta charset=\"utf-8\" />", b.Pagina);
 
             // un numero illeggibile resta 0, e 0 è "senza protocollo": nessun documento
             Sito.sql("INSERT INTO tbdocumenti (nomefile, fullpath, numero, anno, datadoc, dataric) VALUES " +
