@@ -144,7 +144,7 @@ namespace LantaRel
             // Example: 15 March 10:30 gives a start of 1 February 00:00 and an end of 1 March
             // 00:00, exclusive.
             DateTime dIn = dataLimite.AddMonths(-1);
-            dIn = dIn.AddDays(-((dataLimite.Day - 1)));
+            dIn = dIn.AddDays(-((dIn.Day - 1)));
             res.inizio = dIn.Subtract(dataLimite.TimeOfDay);
 
             DateTime dFin = dataLimite.AddDays(-((dataLimite.Day - 1)));

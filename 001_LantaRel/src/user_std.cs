@@ -25,11 +25,12 @@ namespace LantaRel
         /// </summary>
         protected void clearAllUserData()
         {
-            // Only these three keys are removed. Other session keys, such as cached names, e-mail
-            // and the write permissions, are not touched here.
+            // Only these four keys are removed, read and write permissions included. Other session
+            // keys, such as cached names and e-mail, are not touched here.
             utils.obj.emptySessionVal("USER_NAME");
             utils.obj.emptySessionVal("DOMINIO");
             utils.obj.emptySessionVal("permessiUtente");
+            utils.obj.emptySessionVal("permessiUtenteWrite");
         }
 
 
@@ -660,7 +661,7 @@ namespace LantaRel
                 char[] car = new Char[] { '\\' };
                 // The name is split on the backslash: for "DOM\mario", index 0 is the domain and
                 // index 1 is the user. A name without a backslash makes arrUser[1] throw.
-                string[] arrUser = currUserAD.Split(car, StringSplitOptions.RemoveEmptyEntries);
+                string[] arrUser = utenteAD.Split(car, StringSplitOptions.RemoveEmptyEntries);
                 utente = arrUser[1];
                 dominio = arrUser[0];
                 // Order matters: utente and dominio must be in the session before setupRiga and

@@ -229,13 +229,12 @@ namespace LantaRel
         }
 
         /// <summary>
-        /// Parsed with ToInt32, so values outside the int range throw OverflowException even though
-        /// the return type is Int64.
+        /// Parsed with ToInt64, so the whole Int64 range is returned.
         /// </summary>
         public Int64 LongSessionObj(string nomeVar)
         {
             if (HttpContext.Current.Session[nomeVar] != null)
-                return Convert.ToInt32(HttpContext.Current.Session[nomeVar].ToString());
+                return Convert.ToInt64(HttpContext.Current.Session[nomeVar].ToString());
             else
                 return 0;
 
@@ -415,6 +414,11 @@ namespace LantaRel
                     lg.ErrorException(string.Format("{0}\r\n full error message\r\n", ex.Message), ex);
                     return false;
                 }
+                finally
+                {
+                    mail.Dispose();
+                    client.Dispose();
+                }
             }
 
 
@@ -504,10 +508,8 @@ namespace LantaRel
                 string trimSep = obj.confReadString("separatoreTrim");
                 // Example with maxLenght 20 and a separator of 3 characters: 8 characters at the
                 // head, the separator, then 20-3-8 = 9 characters at the tail, giving 20 in total.
-                // The tail reserves exactly 3, so a separator of another length changes the final
-                // length.
                 int numCharSplit = (maxLenght - trimSep.Length) / 2;
-                shortStr = string.Format("{0}{1}{2}", shortStr.Substring(0, numCharSplit), trimSep, shortStr.Substring(shortStr.Length - (maxLenght - 3 - numCharSplit)));
+                shortStr = string.Format("{0}{1}{2}", shortStr.Substring(0, numCharSplit), trimSep, shortStr.Substring(shortStr.Length - (maxLenght - trimSep.Length - numCharSplit)));
             }
             return shortStr;
         }

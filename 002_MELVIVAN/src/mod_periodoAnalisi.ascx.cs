@@ -226,15 +226,28 @@ public partial class mod_periodoAnalisi : System.Web.UI.UserControl
         int _oraI = Convert.ToInt32(ddlOraInizio.SelectedValue);
         int _oraF = Convert.ToInt32(ddlOraFine.SelectedValue);
 
-        // prelevo info da form
-        _intervallo.inizio = Convert.ToDateTime(txtInizio.Text).AddHours(_oraI);
-        _intervallo.fine = Convert.ToDateTime(txtFine.Text).AddHours(_oraF);
+        // prelevo info da form (date illeggibili: resta il periodo corrente)
+        DateTime _inizio, _fine;
+        if (DateTime.TryParse(txtInizio.Text, out _inizio) && DateTime.TryParse(txtFine.Text, out _fine))
+        {
+            _intervallo.inizio = _inizio.AddHours(_oraI);
+            _intervallo.fine = _fine.AddHours(_oraF);
+        }
+        else
+        {
+            _intervallo = intervalloAnalisi;
+        }
 
         // check validity!
         verificaCoerenzaDate();
 
-        // prelevo Durata Minima..
-        int _durataMin = Convert.ToInt32(txtDurataMin.Text);
+        // prelevo Durata Minima (non numerica: resta quella corrente)
+        int _durataMin;
+        if (!int.TryParse(txtDurataMin.Text, out _durataMin))
+        {
+            _durataMin = (int)Session["_durataMin"];
+            txtDurataMin.Text = _durataMin.ToString();
+        }
 
         // update!
         Session["_durataMin"] = _durataMin;

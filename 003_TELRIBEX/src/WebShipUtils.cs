@@ -259,7 +259,7 @@ namespace TELRIBEX
 		public static string stringFromList(List<string> tags, string separatore)
 		{
 			string elenco = "";
-			if (tags.Capacity > 0) {
+			if (tags.Count > 0) {
 				foreach (string tag in tags) {
 					elenco += string.Format("{0}{1}", tag, separatore);
 				}

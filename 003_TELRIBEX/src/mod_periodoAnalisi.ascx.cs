@@ -162,11 +162,24 @@ public partial class mod_periodoAnalisi : System.Web.UI.UserControl
         _intervallo = new intervalloDate();
         int oraInizio = Convert.ToInt32(ddlOraInizio.SelectedValue);
         int oraFine = Convert.ToInt32(ddlOraFine.SelectedValue);
-        _intervallo.inizio = Convert.ToDateTime(txtInizio.Text).AddHours(oraInizio);
-        _intervallo.fine = Convert.ToDateTime(txtFine.Text).AddHours(oraFine);
+        DateTime inizio, fine;
+        if (DateTime.TryParse(txtInizio.Text, out inizio) && DateTime.TryParse(txtFine.Text, out fine))
+        {
+            _intervallo.inizio = inizio.AddHours(oraInizio);
+            _intervallo.fine = fine.AddHours(oraFine);
+        }
+        else
+        {
+            _intervallo = intervalloAnalisi; //date illeggibili: resta il periodo corrente
+        }
         verificaCoerenzaDate();
 
-        int durataMin = Convert.ToInt32(txtDurataMin.Text);
+        int durataMin;
+        if (!int.TryParse(txtDurataMin.Text, out durataMin))
+        {
+            durataMin = (int)Session["_durataMin"]; //non numerica: resta quella corrente
+            txtDurataMin.Text = durataMin.ToString();
+        }
         Session["_durataMin"] = durataMin; //save new valur
         reportUpdate();
     }

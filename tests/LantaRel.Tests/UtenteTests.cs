@@ -29,6 +29,12 @@ namespace LantaRel.Tests
             Assert.True(u.logOffUtente());
             Assert.False(u.isAuth);
             Assert.False(u.isPageEnabled("~/Help.aspx"));
+            Assert.False(u.isPageWriteEnabled("~/GestioneDocumenti.aspx"));
+
+            // parte l'utente indicato, anche se non è quello della richiesta
+            Assert.True(u.startUpUtente("TEST\\gverdi"));
+            Assert.Equal("gverdi", u.utente);
+            Assert.False(u.isPageWriteEnabled("~/GestioneDocumenti.aspx"));
         }
 
         [Fact]

@@ -79,6 +79,7 @@ namespace LantaRel.Tests
             Assert.Equal((new DateTime(2026, 3, 1), new DateTime(2026, 4, 1)), intervallo(d.estremiMese(dom)));
             Assert.Equal((new DateTime(2026, 1, 1), new DateTime(2027, 1, 1)), intervallo(d.estremiAnno(dom)));
             Assert.Equal((new DateTime(2026, 2, 1), new DateTime(2026, 3, 1)), intervallo(d.mesePrecedente(dom)));
+            Assert.Equal((new DateTime(2026, 2, 1), new DateTime(2026, 3, 1)), intervallo(d.mesePrecedente(new DateTime(2026, 3, 31, 10, 30, 0))));
             Assert.Equal((new DateTime(2026, 3, 1), new DateTime(2026, 3, 15)), intervallo(d.meseCorrente(dom)));
             Assert.True(d.stessoMese(dom, new DateTime(2026, 3, 1)));
             Assert.False(d.stessoMese(dom, new DateTime(2025, 3, 15)));

@@ -81,6 +81,12 @@ namespace Siti.Tests
             Assert.False(File.Exists(temp + "/uno.txt"));
             Assert.True(File.Exists(temp + "/due.pdf"));
             Assert.DoesNotContain("uno.txt", b.Pagina);
+
+            // un file che non si può salvare (al suo posto c'è una cartella) non risulta caricato
+            Directory.CreateDirectory(temp + "/cartella.txt");
+            b.get("MyDocs.aspx");
+            b.carica(b.campo("fileUpload"), new Dictionary<string, string>(), "cartella.txt");
+            Assert.Equal(System.Net.HttpStatusCode.InternalServerError, b.risposta.StatusCode);
         }
 
         [Fact]
@@ -191,6 +197,11 @@ namespace Siti.Tests
             Assert.Equal("Modello", b.campi()[b.campo("txtOggetto")]);
             Assert.Equal(DateTime.Now.ToString("dd/MM/yyyy"), b.campi()[b.campo("txtDataDoc")]);
 
+            // un tag del modello tolto nel frattempo dall'anagrafica non ne impedisce il caricamento
+            Sito.sql("UPDATE tbmetadataset SET tags = '2#999' WHERE setname = 'mio modello'");
+            b.clicImmagine("imgLoad");
+            Assert.Equal("2", b.campi()[b.campo("cblTags$0")]);
+
             b.clicImmagine("imgDeleteTemplate");
             Assert.Equal(0L, Sito.sql("SELECT count(*) FROM tbmetadataset WHERE setname = 'mio modello'"));
         }
@@ -225,10 +236,10 @@ namespace Siti.Tests
         public void RicercaPerPeriodoFiltriTestoEPagina()
         {
             Sito.sql("INSERT INTO tbdocumenti (nomefile, datadoc, dataric, numerocommessa, annocommessa, inout, oggetto, redattore) " +
-                "SELECT 'r' || i || '.txt', now() - interval '1 hour', now(), '0102', extract(year FROM now()), 'Out', " +
+                "SELECT 'r' || i || '.txt', current_date + interval '1 minute', now(), '0102', extract(year FROM now()), 'Out', " +
                 "CASE WHEN i = 1 THEN 'zafferano' ELSE 'Verbale ' || i END, 'Mario Rossi' FROM generate_series(1, 12) i");
             Sito.sql("INSERT INTO tbdocumenti (nomefile, datadoc, dataric, numerocommessa, annocommessa, inout, oggetto, redattore) VALUES " +
-                "('verdi.txt', now() - interval '1 hour', now(), '0102', extract(year FROM now()), 'In', 'Verbale Verdi', 'Giuseppe Verdi'), " +
+                "('verdi.txt', current_date + interval '1 minute', now(), '0102', extract(year FROM now()), 'In', 'Verbale Verdi', 'Giuseppe Verdi'), " +
                 "('vecchio.txt', now() - interval '60 days', now(), '0102', extract(year FROM now()), 'In', 'Verbale vecchio', 'Mario Rossi')");
             Sito.sql("INSERT INTO tags2doc SELECT idxfile, 2 FROM tbdocumenti WHERE nomefile = 'r5.txt'");
             try
@@ -261,6 +272,13 @@ namespace Siti.Tests
                 b.post(new Dictionary<string, string> { { b.campo("mod_periodoAnalisi1$btnUpdate"), "Aggiorna" } });
                 Assert.Equal("1", testo(b.Pagina, "lblTotRec"));
                 Assert.Contains("vecchio.txt", b.Pagina);
+                // una data illeggibile (e una durata minima cancellata, dove la casella c'è) è scartata: resta il periodo
+                b.post(new Dictionary<string, string> { { b.campo("txtInizio"), "31/02/x" } }, b.campo("txtInizio"));
+                Dictionary<string, string> aggiorna = new Dictionary<string, string> { { b.campo("mod_periodoAnalisi1$btnUpdate"), "Aggiorna" } };
+                if (b.Pagina.Contains("txtDurataMin")) aggiorna[b.campo("txtDurataMin")] = "";
+                b.post(aggiorna);
+                Assert.Equal("1", testo(b.Pagina, "lblTotRec"));
+                Assert.Equal(DateTime.Now.AddDays(-70).ToString("dd/MM/yyyy"), b.campi()[b.campo("txtInizio")]);
 
                 b.post(new Dictionary<string, string> { { b.campo("ddlTipoPeriodo"), "oggi" }, { b.campo("chkInOut"), null } }, b.campo("ddlTipoPeriodo"));
                 b.post(new Dictionary<string, string> { { b.campo("mod_periodoAnalisi1$btnUpdate"), "Aggiorna" } });

@@ -54,6 +54,16 @@ namespace Siti.Tests
         }
 
         [Fact]
+        public void AnagraficaFasiInserisceCodiceCorto()
+        {
+            Browser b = sito.browser();
+            b.get("AnagFasi.aspx");
+            b.post(new Dictionary<string, string> { { b.campo("txtCodFase"), "X" }, { b.campo("txtDescrizione"), "Collaudo" },
+                { b.campo("txtFolderName"), "COLLAUDO" } }, b.target("lblIns"));
+            Assert.Equal(1, Sito.sql("DELETE FROM anagfasi WHERE codfase = 'X' AND foldername = 'COLLAUDO' RETURNING 1"));
+        }
+
+        [Fact]
         public void ServizioSuggerimentiPeriodoLimiteEMinimo()
         {
             Sito.sql("INSERT INTO tbdocumenti (nomefile, datadoc, dataric, fonte, oggetto) SELECT 'x.txt', '2001-05-10', '2001-05-10', " +

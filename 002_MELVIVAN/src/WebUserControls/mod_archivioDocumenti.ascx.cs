@@ -56,7 +56,7 @@ namespace MELVIVAN.WebUserControls
                 ext = nome.ToString();
                 posExtDot = ext.LastIndexOf(".");
                 // preservo punto estens
-                ext = ext.Substring(posExtDot, ext.Length - posExtDot).Replace(".", "");
+                ext = ext.Substring(posExtDot, ext.Length - posExtDot).Replace(".", "").ToLower();
                 switch (ext)
                 {
                     case "jpg":
@@ -173,8 +173,10 @@ namespace MELVIVAN.WebUserControls
             {
                 grView.DataBind();
             }
-            catch
-            { }
+            catch (Exception exc)
+            {
+                lg.ErrorException("errore aggiornamento elenco documenti", exc);
+            }
         }
 
         /// <summary>
@@ -309,7 +311,11 @@ namespace MELVIVAN.WebUserControls
                 {
                     foreach (string tag in rSel.tags)
                     {
-                        cblTags.Items.FindByValue(tag).Selected = true;
+                        ListItem item = cblTags.Items.FindByValue(tag);
+                        if (item != null)
+                        {
+                            item.Selected = true;
+                        }
                     }
                 }
             }

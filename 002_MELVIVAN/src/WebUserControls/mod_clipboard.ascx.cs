@@ -36,7 +36,7 @@ namespace MELVIVAN.WebUserControls
             if (!cs.IsClientScriptBlockRegistered(this.GetType(), uid + "_clip"))
             {
                 // aggiungo linee di codice al controllo...
-                string content = string.Format("<script type='text/javascript'>ShowLMCButton('{0}', '{1}', '', 'Scripts/lmcbutton.swf');</script></span>", text4copy, text4btn);
+                string content = string.Format("<script type='text/javascript'>ShowLMCButton('{0}', '{1}', '', 'Scripts/lmcbutton.swf');</script></span>", HttpUtility.JavaScriptStringEncode(text4copy), HttpUtility.JavaScriptStringEncode(text4btn));
                 cs.RegisterClientScriptBlock(this.GetType(), uid + "_clip", content);
             }
         }

@@ -45,7 +45,9 @@ namespace MELVIVAN.WebUserControls
             }
             catch (Exception exc)
             {
-                lg.Info("errore salvataggio: {0}", exc);
+                // il caricamento non è riuscito: l'errore va al client
+                lg.ErrorException("errore salvataggio", exc);
+                throw;
             }
         }
     }

@@ -216,13 +216,17 @@ namespace MELVIVAN.WebUserControls
                 txtDataRic.Text = _val.dataRic.ToShortDateString();
                 chkIsRed.Checked = _val.isRed;
                 // The list is bound before selecting, so the stored tags exist as items and earlier
-                // ticks are cleared; FindByValue returns null for a tag that is no longer listed.
+                // ticks are cleared; a tag that is no longer listed is skipped.
                 cblTags.DataBind();
                 if (_val.tags.Count > 0)
                 {
                     foreach (String itm in _val.tags)
                     {
-                        cblTags.Items.FindByValue(itm).Selected = true;
+                        ListItem item = cblTags.Items.FindByValue(itm);
+                        if (item != null)
+                        {
+                            item.Selected = true;
+                        }
                     }
                 }
             }

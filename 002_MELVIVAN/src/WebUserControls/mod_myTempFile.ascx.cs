@@ -105,8 +105,8 @@ namespace MELVIVAN.WebUserControls
             {
                 nomeStr = nome.ToString();
                 ind = nomeStr.LastIndexOf(".");
-                // The comparison is case-sensitive, so "PDF" maps to unknown.
-                nomeStr = nomeStr.Substring(ind, nomeStr.Length - ind).Replace(".","");
+                // The extension is lowered first, so "PDF" maps to pdf.
+                nomeStr = nomeStr.Substring(ind, nomeStr.Length - ind).Replace(".","").ToLower();
                 switch (nomeStr)
                 {
                     case "jpg":

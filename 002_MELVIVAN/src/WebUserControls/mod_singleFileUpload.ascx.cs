@@ -9,10 +9,10 @@ namespace MELVIVAN.WebUserControls
     public partial class mod_singleFileUpload : System.Web.UI.UserControl
     {
         /// <summary>
-        /// Default folder for uploaded files; it is passed through MapPath with a backslash
-        /// appended, so a rooted value like this one depends on how MapPath resolves it.
+        /// Default folder for uploaded files: the configured upload folder, a virtual path, since it
+        /// is passed through MapPath with a backslash and the file name appended.
         /// </summary>
-        protected string scratchArea = "C:\\Temp\\";
+        protected string scratchArea = LantaRel.utils.obj.confReadString("tempUplDir");
 
         protected void Page_Load(object sender, EventArgs e)
         {

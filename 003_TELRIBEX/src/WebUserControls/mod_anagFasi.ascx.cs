@@ -49,7 +49,8 @@ namespace TELRIBEX.WebUserControls
 
         protected void recuperaFooter(object sender, ObjectDataSourceMethodEventArgs e)
         {
-			e.InputParameters["codFase"] = ((TextBox) grView.FooterRow.FindControl("txtCodFase")).Text.Substring(0, 2);
+			string codFase = ((TextBox) grView.FooterRow.FindControl("txtCodFase")).Text;
+			e.InputParameters["codFase"] = codFase.Substring(0, Math.Min(2, codFase.Length));
 			e.InputParameters["descrizione"] = ((TextBox) grView.FooterRow.FindControl("txtDescrizione")).Text;
 			e.InputParameters["folderName"] = ((TextBox) grView.FooterRow.FindControl("txtFolderName")).Text;
         }

@@ -40,7 +40,7 @@ namespace TELRIBEX.WebUserControls
             {
                 ext = nome.ToString();
                 pos = ext.LastIndexOf(".");
-                ext = ext.Substring(pos, ext.Length - pos).Replace(".", "");
+                ext = ext.Substring(pos, ext.Length - pos).Replace(".", "").ToLower();
                 switch (ext)
                 {
                     case "jpg":
@@ -133,6 +133,7 @@ namespace TELRIBEX.WebUserControls
             }
             catch (Exception exc)
             {
+                lg.ErrorException("errore aggiornamento elenco documenti", exc);
             }
         }
 
@@ -229,7 +230,11 @@ namespace TELRIBEX.WebUserControls
                 {
                     foreach (string tag in ds.tags)
                     {
-                        cblTags.Items.FindByValue(tag).Selected = true;
+                        ListItem item = cblTags.Items.FindByValue(tag);
+                        if (item != null)
+                        {
+                            item.Selected = true;
+                        }
                     }
                 }
             }

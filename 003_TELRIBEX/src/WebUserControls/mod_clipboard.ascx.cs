@@ -31,7 +31,7 @@ namespace TELRIBEX.WebUserControls
             // controllo risorsa js
             if (!cs.IsClientScriptBlockRegistered(this.GetType(), uid + "_clip"))
             {
-                string script = string.Format("<script type='text/javascript'>ShowLMCButton('{0}', '{1}', '', 'Scripts/lmcbutton.swf');</script></span>", text4copy, text4btn);
+                string script = string.Format("<script type='text/javascript'>ShowLMCButton('{0}', '{1}', '', 'Scripts/lmcbutton.swf');</script></span>", HttpUtility.JavaScriptStringEncode(text4copy), HttpUtility.JavaScriptStringEncode(text4btn));
                 cs.RegisterClientScriptBlock(this.GetType(), uid + "_clip", script);
             }
         }

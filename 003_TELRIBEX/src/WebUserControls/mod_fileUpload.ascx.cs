@@ -38,7 +38,9 @@ namespace TELRIBEX.WebUserControls
             }
             catch (Exception exc)
             {
-                lg.Info("errore salvataggio: {0}", exc);
+                // il caricamento non è riuscito: l'errore va al client
+                lg.ErrorException("errore salvataggio", exc);
+                throw;
             }
         }
 

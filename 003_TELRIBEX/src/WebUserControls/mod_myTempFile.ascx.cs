@@ -57,8 +57,8 @@ namespace TELRIBEX.WebUserControls
         }
 
         /// <summary>
-        /// Maps a file name to an icon under ~\images by its last extension, compared
-        /// case-sensitively: "a.tar.gz" gives "compress.png", and "A.JPG" gives "unknown.png".
+        /// Maps a file name to an icon under ~\images by its last extension, lowered first:
+        /// "a.tar.gz" gives "compress.png", and "A.JPG" gives "image.png".
         /// </summary>
         public string imgFromName(object nome)
         {
@@ -71,7 +71,7 @@ namespace TELRIBEX.WebUserControls
                 punto = estensione.LastIndexOf(".");
                 // A name with no dot gives a LastIndexOf of -1 and Substring throws, so the catch
                 // leaves "undef.png".
-                estensione = estensione.Substring(punto, estensione.Length - punto).Replace(".", "");
+                estensione = estensione.Substring(punto, estensione.Length - punto).Replace(".", "").ToLower();
                 switch (estensione)
                 {
                     case "jpg":

@@ -16,7 +16,7 @@ namespace TELRIBEX.WebUserControls
 
 		#region proprietà pubbliche
 
-		protected string scratchArea = @"C:\Temp\";
+		protected string scratchArea = utils.obj.confReadString("tempUplDir");
 
 		public string btnText {
 			set {btnShowSostFile.Text = value;}
