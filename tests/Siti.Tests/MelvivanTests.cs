@@ -42,7 +42,10 @@ namespace Siti.Tests
             b.post(new Dictionary<string, string>(), b.target("lnkDelete", "COLLAUDI"));
             Assert.Equal(0L, Sito.sql("SELECT count(*) FROM anagfasi WHERE codfase = 'ZZ'"));
 
-            // un codice di un solo carattere
+            // senza codice non si inserisce nulla, con un solo carattere sì
+            b.post(new Dictionary<string, string> { { b.campo("txtCodFase"), "" }, { b.campo("txtDescrizione"), "Collaudo" },
+                { b.campo("txtFolderName"), "COLLAUDO" } }, b.target("lblIns"));
+            Assert.Equal(0L, Sito.sql("SELECT count(*) FROM anagfasi WHERE foldername = 'COLLAUDO'"));
             b.post(new Dictionary<string, string> { { b.campo("txtCodFase"), "X" }, { b.campo("txtDescrizione"), "Collaudo" },
                 { b.campo("txtFolderName"), "COLLAUDO" } }, b.target("lblIns"));
             Assert.Equal(1, Sito.sql("DELETE FROM anagfasi WHERE codfase = 'X' RETURNING 1"));

@@ -58,6 +58,8 @@ namespace MELVIVAN.WebUserControls
         {
             string codFase = ((TextBox)grView.FooterRow.FindControl("txtCodFase")).Text;
             e.InputParameters["codFase"] = codFase.Substring(0, Math.Min(2, codFase.Length));
+            // senza codice non inserisco nulla
+            e.Cancel = codFase == "";
             e.InputParameters["descrizione"] = ((TextBox)grView.FooterRow.FindControl("txtDescrizione")).Text;
             e.InputParameters["folderName"] = ((TextBox)grView.FooterRow.FindControl("txtFolderName")).Text;
         }
