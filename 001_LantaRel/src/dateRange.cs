@@ -8,7 +8,7 @@ namespace LantaRel
         public DateTime fine;
         /// <summary>
         /// Valid only when both ends are after DateTime.MinValue and the end comes strictly after
-        /// the start; the parsing of the literal depends on the current culture.
+        /// the start.
         /// </summary>
         public bool isValid
         { 
@@ -20,11 +20,11 @@ namespace LantaRel
                 bool durationValid = false;
                 // validazione dell'inzio
                 try
-                { startValid = inizio > Convert.ToDateTime("01/01/0001"); }
+                { startValid = inizio > DateTime.MinValue; }
                 catch { }
                 // validazione della fine
                 try
-                { endValid = fine > Convert.ToDateTime("01/01/0001"); }
+                { endValid = fine > DateTime.MinValue; }
                 catch { }
                 // validazione della durata
                 try
@@ -44,8 +44,8 @@ namespace LantaRel
         /// <summary>
         /// Each string holds 5 characters, one digit per day. The position becomes "X" when
         /// addendo1 has an X there, when the sum is above MaxOre or when it will not parse.
-        /// Example: "12X30" + "21041" with MaxOre 4 gives "33X71"→"33XX1"? No: 3+4=7&gt;4 so
-        /// "33XX1". Inputs of the wrong length give "?????".
+        /// Example: "12X30" + "21041" with MaxOre 4 gives "33XX1", since 3+4=7 is above 4.
+        /// Inputs of the wrong length give "?????".
         /// </summary>
         public static string addOre(string addendo1, string addendo2, int MaxOre)
         {

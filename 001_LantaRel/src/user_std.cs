@@ -591,7 +591,7 @@ namespace LantaRel
                 string ret = "";
                 if (isAuth)
                 {
-                    ret = string.Format("{0}", rigaUtente.COGNOME);
+                    ret = rigaUtente.COGNOME;
                 }
                 return ret;
             }
@@ -607,7 +607,7 @@ namespace LantaRel
                 string ret = "";
                 if (isAuth)
                 {
-                    ret = string.Format("{0}", rigaUtente.NOME);
+                    ret = rigaUtente.NOME;
                 }
                 return ret;
             }
@@ -797,7 +797,7 @@ namespace LantaRel
         #endregion
 
 
-        #region metodi estesi</summary>
+        #region metodi estesi
 
 
         /// <summary>
@@ -921,8 +921,8 @@ namespace LantaRel
             // distinguo tra utenza Windows classica e standard
             if (userNameFull.IndexOf('\\') > -1)
             {
-                string[] User = userNameFull.ToString().Split('\\');
-                ret = CognomeNomeDaUsername(User[1], User[0]);
+                string[] arrUser = userNameFull.Split('\\');
+                ret = CognomeNomeDaUsername(arrUser[1], arrUser[0]);
             }
             else
             {

@@ -272,16 +272,16 @@ namespace LantaRel
         }
         public bool emptySessionVal(string nome)
         {
-            bool newInsert = false;
+            bool rimosso = false;
             try
             {
                 // rimuovo la conf dalla sessione
                 HttpContext.Current.Session.Remove(nome);
-                newInsert = true;
+                rimosso = true;
             }
             catch { }
 
-            return newInsert;
+            return rimosso;
         }
         /// <summary>
         /// True only when the key exists and its text is not empty; a missing key makes the first
@@ -290,18 +290,18 @@ namespace LantaRel
         public bool isInSessionObject(string nomeVar)
         {
             bool result = false;
-            bool IsUsernullOrEmpty = false;
+            bool valoreNonVuoto = false;
 
             try
             {
-                IsUsernullOrEmpty = (HttpContext.Current.Session[nomeVar].ToString() != "");
+                valoreNonVuoto = (HttpContext.Current.Session[nomeVar].ToString() != "");
             }
             catch { }
 
             try
             {
 
-                result = (HttpContext.Current.Session[nomeVar] != null && IsUsernullOrEmpty);
+                result = (HttpContext.Current.Session[nomeVar] != null && valoreNonVuoto);
             }
             catch { }
 

@@ -6,8 +6,8 @@ namespace LantaRel.Type
     public class BazaarRes
     {
         /// <summary>
-        /// A plain container whose values are stored without checks; SchemaWeek is presumably a
-        /// five-day pattern of the kind oreWeek.addOre produces.
+        /// A plain container whose values are stored without checks; SchemaWeek is a five-day
+        /// pattern of the kind oreWeek.addOre produces.
         /// </summary>
         public BazaarRes
         (
