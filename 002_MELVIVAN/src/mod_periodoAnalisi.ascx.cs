@@ -165,43 +165,43 @@ public partial class mod_periodoAnalisi : System.Web.UI.UserControl
 
     private void setIntervallo()
     {
-        intervalloDate _qui;
+        intervalloDate intD;
         try
         {
             // A missing session entry makes the cast throw (null cannot unbox to the struct),
             // which is how the default below gets applied.
-            _qui = (intervalloDate)Session["_intervallo"];
+            intD = (intervalloDate)Session["_intervallo"];
         }
         catch
         {
-            _qui = new intervalloDate();
+            intD = new intervalloDate();
             // --- DEFAULT!
-            _qui.inizio = DateTime.Now.AddDays(utils.obj.confReadInt("defDayFrom"));
-            _qui.fine = DateTime.Now.AddDays(1);
+            intD.inizio = DateTime.Now.AddDays(utils.obj.confReadInt("defDayFrom"));
+            intD.fine = DateTime.Now.AddDays(1);
             // serve X evitare errori su scrivi date costringendo a impostare direttamente la sessione...
-            Session["_intervallo"] = _qui;
-            Session["_inizio"] = _qui.inizio;
-            Session["_fine"] = _qui.fine;
+            Session["_intervallo"] = intD;
+            Session["_inizio"] = intD.inizio;
+            Session["_fine"] = intD.fine;
         }
         scriviDate();
     }
 
     private void setDurataMin()
     {
-        Int32 _qui;
+        Int32 durataMin;
         try
         {
             // A missing or non-integer value throws on unboxing and falls back to zero, meaning no
             // minimum duration.
-            _qui = (Int32)Session["_durataMin"];
+            durataMin = (Int32)Session["_durataMin"];
         }
         catch
         {
             // --- DEFAULT!
-            _qui = 0;
-            Session["_durataMin"] = _qui;
+            durataMin = 0;
+            Session["_durataMin"] = durataMin;
         }
-        txtDurataMin.Text = _qui.ToString();
+        txtDurataMin.Text = durataMin.ToString();
     }
     #endregion
 
@@ -335,10 +335,9 @@ public partial class mod_periodoAnalisi : System.Web.UI.UserControl
         }
         set
         {
-            intervalloDate _qui = value;
-            Session["_intervallo"] = _qui;
-            Session["_inizio"] = _qui.inizio;
-            Session["_fine"] = _qui.fine;
+            Session["_intervallo"] = value;
+            Session["_inizio"] = value.inizio;
+            Session["_fine"] = value.fine;
         }
     }
     public event EventHandler eh_doUpdate;

@@ -119,7 +119,7 @@ namespace MELVIVAN.WS
                 int idx = 0;
                 foreach (LantaRel.DS_utils.v_selFasiRow dRow in dTab)
                 {
-                    items.Add(AjaxControlToolkit.AutoCompleteExtender.CreateAutoCompleteItem(dRow.label, dRow.value.ToString()));
+                    items.Add(AjaxControlToolkit.AutoCompleteExtender.CreateAutoCompleteItem(dRow.label, dRow.value));
                     // se c'è qalche dato da nascondere mostro msg...
                     if (idx == maxResults)
                     {
@@ -143,7 +143,7 @@ namespace MELVIVAN.WS
                 int idx = 0;
                 foreach (LantaRel.DS_utils.v_selAutoriRow dRow in dTab)
                 {
-                    items.Add(AjaxControlToolkit.AutoCompleteExtender.CreateAutoCompleteItem(dRow.label, dRow.value.ToString()));
+                    items.Add(AjaxControlToolkit.AutoCompleteExtender.CreateAutoCompleteItem(dRow.label, dRow.value));
                     // se c'è qalche dato da nascondere mostro msg...
                     if (idx == maxResults)
                     {
@@ -215,7 +215,7 @@ namespace MELVIVAN.WS
                 int idx = 0;
                 foreach (LantaRel.DS_utils.v_tbDocs_selCommesseRow dRow in dTab)
                 {
-                    items.Add(AjaxControlToolkit.AutoCompleteExtender.CreateAutoCompleteItem(dRow.label, dRow.value.ToString()));
+                    items.Add(AjaxControlToolkit.AutoCompleteExtender.CreateAutoCompleteItem(dRow.label, dRow.value));
                     // se c'è qalche dato da nascondere mostro msg...
                     if (idx == maxResults)
                     {
@@ -251,7 +251,7 @@ namespace MELVIVAN.WS
                 int idx = 0;
                 foreach (LantaRel.DS_utils.v_tbDocs_selFasiRow dRow in dTab)
                 {
-                    items.Add(AjaxControlToolkit.AutoCompleteExtender.CreateAutoCompleteItem(dRow.label, dRow.value.ToString()));
+                    items.Add(AjaxControlToolkit.AutoCompleteExtender.CreateAutoCompleteItem(dRow.label, dRow.value));
                     // se c'è qalche dato da nascondere mostro msg...
                     if (idx == maxResults)
                     {
@@ -275,7 +275,7 @@ namespace MELVIVAN.WS
                 int idx = 0;
                 foreach (LantaRel.DS_utils.v_tbDocs_selOggettoRow dRow in dTab)
                 {
-                    items.Add(AjaxControlToolkit.AutoCompleteExtender.CreateAutoCompleteItem(dRow.label, dRow.value.ToString()));
+                    items.Add(AjaxControlToolkit.AutoCompleteExtender.CreateAutoCompleteItem(dRow.label, dRow.value));
                     // se c'è qalche dato da nascondere mostro msg...
                     if (idx == maxResults)
                     {
@@ -311,7 +311,7 @@ namespace MELVIVAN.WS
                 int idx = 0;
                 foreach (LantaRel.DS_utils.v_tbDocs_selRedattoreRow dRow in dTab)
                 {
-                    items.Add(AjaxControlToolkit.AutoCompleteExtender.CreateAutoCompleteItem(dRow.label, dRow.value.ToString()));
+                    items.Add(AjaxControlToolkit.AutoCompleteExtender.CreateAutoCompleteItem(dRow.label, dRow.value));
                     // se c'è qalche dato da nascondere mostro msg...
                     if (idx == maxResults)
                     {

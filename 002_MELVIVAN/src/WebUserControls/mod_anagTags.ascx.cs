@@ -50,8 +50,7 @@ namespace MELVIVAN.WebUserControls
 
         public bool delEnabled(object idxObj)
         {
-            bool answ = true;
-            return answ;
+            return true;
         }
 
         protected void recuperaFooter(object sender, ObjectDataSourceMethodEventArgs e)

@@ -144,11 +144,11 @@ namespace MELVIVAN.WebUserControls
             // decodifico modalità...
             if (Convert.ToBoolean(httpMode))
             {
-                answ = string.Format("{0}", fullPath.ToString());
+                answ = fullPath.ToString();
             }
             else
             {
-                answ = string.Format("{0}", Server.MapPath(fullPath.ToString()));
+                answ = Server.MapPath(fullPath.ToString());
             }
             return answ;
         }
@@ -214,7 +214,7 @@ namespace MELVIVAN.WebUserControls
 
             string fase = e.InputParameters["Fase"].ToString();
             string fonte = e.InputParameters["Fonte"].ToString();
-            string doc = e.InputParameters["InOut"].ToString();
+            string inOut = e.InputParameters["InOut"].ToString();
             string oggetto = e.InputParameters["Oggetto"].ToString();
             bool isRed = Convert.ToBoolean(e.InputParameters["isRed"]);
             int idxFile = -1;
@@ -230,7 +230,7 @@ namespace MELVIVAN.WebUserControls
             docMeta.commessa = jCommessa;
             docMeta.fase = fase;
             docMeta.fonte = fonte;
-            docMeta.InOut = doc;
+            docMeta.InOut = inOut;
             docMeta.oggetto = oggetto;
             docMeta.isRed = isRed;
 
@@ -296,14 +296,14 @@ namespace MELVIVAN.WebUserControls
             showHideEditRecord(false);
         }
 
-        private void showHideEditRecord(bool p)
+        private void showHideEditRecord(bool show)
         {
             // mostro/nascondo pannellino upload file...
-            mod_singleFileUpload1.btnEnabled = p;
+            mod_singleFileUpload1.btnEnabled = show;
             // mostro/nascondo gegiglio selezione tags...
-            cblTags.Visible = p;
+            cblTags.Visible = show;
             // sel TAG x record corrente...
-            if (p)
+            if (show)
             {
                 docMetaDataSet rSel = WebShipUtils.mng.docMetaFromIdxFile(WebShipUtils.mng.idxFileEdit);
                 cblTags.DataBind();

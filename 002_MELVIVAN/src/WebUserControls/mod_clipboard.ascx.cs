@@ -45,8 +45,7 @@ namespace MELVIVAN.WebUserControls
         {
             get
             {
-                string defValue = LantaRel.utils.obj.StringSessionObj(string.Format("{0}_text4copy", uid));
-                return defValue;
+                return LantaRel.utils.obj.StringSessionObj(string.Format("{0}_text4copy", uid));
             }
             set
             {
@@ -58,8 +57,7 @@ namespace MELVIVAN.WebUserControls
         {
             get
             {
-                string defValue = LantaRel.utils.obj.StringSessionObj(string.Format("{0}_text4btn", uid));
-                return defValue;
+                return LantaRel.utils.obj.StringSessionObj(string.Format("{0}_text4btn", uid));
             }
             set
             {

@@ -12,7 +12,7 @@ namespace MELVIVAN.WebUserControls
     public partial class mod_filtroRicerca : System.Web.UI.UserControl
     {
         /// <summary>
-        /// The logger is created but no shown code writes to it.
+        /// The logger is created but nothing in this control writes to it.
         /// </summary>
         protected NLog.Logger lg = LogManager.GetCurrentClassLogger();
 
@@ -173,7 +173,7 @@ namespace MELVIVAN.WebUserControls
                 // The context key passes the analysis period as "start#end" to the autocomplete.
                 tacCommesse.contextKey = String.Format("{0}#{1}",
                                                            utils.obj.StringSessionObj("_inizio"),
-                                                           utils.obj.StringSessionObj("_fine")); ;
+                                                           utils.obj.StringSessionObj("_fine"));
                 // Once checked, the caption shrinks to the underlined access letter to save space.
                 chkCommessa.Text = "<u>C</u>";
                 tacCommesse.setFocus();

@@ -42,7 +42,7 @@ namespace MELVIVAN.WebUserControls
             tacFonti.eh_valSelezionato += new EventHandler(tacFonti_eh_valSelezionato);
             // Runs on every request, so the shown protocol number follows the counter even if
             // others take numbers meanwhile.
-            saveProto();
+            mostraProssimoProto();
 
         }
 
@@ -112,7 +112,7 @@ namespace MELVIVAN.WebUserControls
             lblNumProto.Visible = protoReq;
             if (protoReq)
             {
-                saveProto();
+                mostraProssimoProto();
             }
         }
 
@@ -120,7 +120,7 @@ namespace MELVIVAN.WebUserControls
         /// Shows the next protocol as "number-year", for example 57-2024; on any read failure it
         /// shows "0-" and the current year. The number is only displayed here, not reserved.
         /// </summary>
-        private void saveProto()
+        private void mostraProssimoProto()
         {
             int nextProto = 0;
             int anno = DateTime.Now.Year;
@@ -202,25 +202,23 @@ namespace MELVIVAN.WebUserControls
             }
             set
             {
-                docMetaDataSet _val = value;
-
                 // SelectedValue throws if the stored value is not one of the list items.
-                rblProto.SelectedValue = _val.reqProto.ToString();
-                rblInOut.SelectedValue = _val.InOut;
-                tacCommesse.valore = _val.commessa;
-                tacCommesse.label = _val.commessa;
-                tacFasi.label = _val.fase;
-                tacFonti.label = _val.fonte;
-                txtOggetto.Text = _val.oggetto;
-                txtDataDoc.Text = _val.dataDoc.ToShortDateString();
-                txtDataRic.Text = _val.dataRic.ToShortDateString();
-                chkIsRed.Checked = _val.isRed;
+                rblProto.SelectedValue = value.reqProto.ToString();
+                rblInOut.SelectedValue = value.InOut;
+                tacCommesse.valore = value.commessa;
+                tacCommesse.label = value.commessa;
+                tacFasi.label = value.fase;
+                tacFonti.label = value.fonte;
+                txtOggetto.Text = value.oggetto;
+                txtDataDoc.Text = value.dataDoc.ToShortDateString();
+                txtDataRic.Text = value.dataRic.ToShortDateString();
+                chkIsRed.Checked = value.isRed;
                 // The list is bound before selecting, so the stored tags exist as items and earlier
                 // ticks are cleared; a tag that is no longer listed is skipped.
                 cblTags.DataBind();
-                if (_val.tags.Count > 0)
+                if (value.tags.Count > 0)
                 {
-                    foreach (String itm in _val.tags)
+                    foreach (String itm in value.tags)
                     {
                         ListItem item = cblTags.Items.FindByValue(itm);
                         if (item != null)

@@ -98,22 +98,22 @@ namespace MELVIVAN.WebUserControls
         /// </summary>
         public string imgFromName(object nome)
         {
-            string prefisso = "undef.png";
-            string nomeStr = "";
+            string imgName = "undef.png";
+            string estensione = "";
             int ind = -1;
             try
             {
-                nomeStr = nome.ToString();
-                ind = nomeStr.LastIndexOf(".");
+                estensione = nome.ToString();
+                ind = estensione.LastIndexOf(".");
                 // The extension is lowered first, so "PDF" maps to pdf.
-                nomeStr = nomeStr.Substring(ind, nomeStr.Length - ind).Replace(".","").ToLower();
-                switch (nomeStr)
+                estensione = estensione.Substring(ind, estensione.Length - ind).Replace(".","").ToLower();
+                switch (estensione)
                 {
                     case "jpg":
                     case "png":
                     case "tif":
                     case "gif":
-                        nomeStr = "image";
+                        estensione = "image";
                         break;
                     case "txt":
                     case "doc":
@@ -126,40 +126,40 @@ namespace MELVIVAN.WebUserControls
                     case "ppt":
                     case "pptx":
                     case "odx":
-                        nomeStr = "office";
+                        estensione = "office";
                         break;
                     case "zip":
                     case "rar":
                     case "7zip":
                     case "gz":
                     case "tgz":
-                        nomeStr = "compress";
+                        estensione = "compress";
                         break;
                     case "avi":
                     case "divx":
                     case "xvid":
-                        nomeStr = "video";
+                        estensione = "video";
                         break;
                     case "eml":
-                        nomeStr = "email";
+                        estensione = "email";
                         break;
                     case "exe":
                     case "msi":
-                        nomeStr = "program";
+                        estensione = "program";
                         break;
                     case "pdf":
                     case "eps":
-                        nomeStr = "pdf";
+                        estensione = "pdf";
                         break;
                     default:
-                        nomeStr = "unknown";
+                        estensione = "unknown";
                         break;
                 }
-                prefisso = String.Format("{0}.png", nomeStr);
+                imgName = String.Format("{0}.png", estensione);
             }
             catch { }
             
-            return String.Format("~\\images\\{0}", prefisso);
+            return String.Format("~\\images\\{0}", imgName);
         }
 
 

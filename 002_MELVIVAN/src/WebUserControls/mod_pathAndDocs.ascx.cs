@@ -64,40 +64,40 @@ namespace MELVIVAN.WebUserControls
 
         protected void btnStaccaProto_Click(object sender, EventArgs e)
         {
-            string templateTest = "PRIVALIN-Proto.docx";
-            WebShipUtils.mng.generaDocDaTemplate(templateTest, WebShipUtils.mng.currMetaData);
+            string templateName = "PRIVALIN-Proto.docx";
+            WebShipUtils.mng.generaDocDaTemplate(templateName, WebShipUtils.mng.currMetaData);
             WebShipUtils.dateIsOk(DateTime.Now);
             Response.Redirect("~/GestioneDocumenti.aspx");
         }
 
         protected void btnGenLettera_Click(object sender, EventArgs e)
         {
-            string templateTest = "PRIVALIN-Lettera.docx";
+            string templateName = "PRIVALIN-Lettera.docx";
             // A project code containing "0000" selects the no-project variant of the template.
             if (WebShipUtils.mng.currMetaData.commessa.IndexOf("0000") >= 0) {
-                templateTest = "PRIVALIN-Lettera_noPrj.docx";
+                templateName = "PRIVALIN-Lettera_noPrj.docx";
             }
-            WebShipUtils.mng.generaDocDaTemplate(templateTest, WebShipUtils.mng.currMetaData);
+            WebShipUtils.mng.generaDocDaTemplate(templateName, WebShipUtils.mng.currMetaData);
             WebShipUtils.dateIsOk(DateTime.Now);
             Response.Redirect("~/GestioneDocumenti.aspx");
         }
 
         protected void btnGenFax_Click(object sender, EventArgs e)
         {
-            string templateTest = "PRIVALIN-Fax.docx";
+            string templateName = "PRIVALIN-Fax.docx";
             if (WebShipUtils.mng.currMetaData.commessa.IndexOf("0000") >= 0)
             {
-                templateTest = "PRIVALIN-Fax_noPrj.docx";
+                templateName = "PRIVALIN-Fax_noPrj.docx";
             }
-            WebShipUtils.mng.generaDocDaTemplate(templateTest, WebShipUtils.mng.currMetaData);
+            WebShipUtils.mng.generaDocDaTemplate(templateName, WebShipUtils.mng.currMetaData);
             WebShipUtils.dateIsOk(DateTime.Now);
             Response.Redirect("~/GestioneDocumenti.aspx");
         }
 
         protected void btnGenMail_Click(object sender, EventArgs e)
         {
-            string templateTest = "email.eml";
-            WebShipUtils.mng.generaDocDaTemplate(templateTest, WebShipUtils.mng.currMetaData);
+            string templateName = "email.eml";
+            WebShipUtils.mng.generaDocDaTemplate(templateName, WebShipUtils.mng.currMetaData);
             WebShipUtils.dateIsOk(DateTime.Now);
             Response.Redirect("~/GestioneDocumenti.aspx");
         }
