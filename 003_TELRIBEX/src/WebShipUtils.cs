@@ -185,8 +185,7 @@ namespace TELRIBEX
 		{
 			string val = "";
 			try {
-				val = string.Format("{0}",
-					utils.obj.taDoc.getByIdxFile(idxFile)[0].Commessa);
+				val = utils.obj.taDoc.getByIdxFile(idxFile)[0].Commessa;
 			} catch {
 			}
 			return val;
@@ -196,8 +195,7 @@ namespace TELRIBEX
 		{
 			string val = "";
 			try {
-				val = string.Format("{0}",
-					utils.obj.taDoc.getByIdxFile(idxFile)[0].Oggetto);
+				val = utils.obj.taDoc.getByIdxFile(idxFile)[0].Oggetto;
 			} catch {
 			}
 			return val;
@@ -207,8 +205,7 @@ namespace TELRIBEX
 		{
 			string val = "";
 			try {
-				val = string.Format("{0}",
-					utils.obj.taDoc.getByIdxFile(idxFile)[0].Fonte);
+				val = utils.obj.taDoc.getByIdxFile(idxFile)[0].Fonte;
 			} catch {
 			}
 			return val;
@@ -306,7 +303,6 @@ namespace TELRIBEX
 			var newestEml = (from f in directory.GetFiles("*.eml", SearchOption.TopDirectoryOnly)
 				orderby f.CreationTimeUtc descending
 				select f).First();
-			var fileName = newestEml.Name; // Otteniamo il nome del file eml
 
 			var unsentflag = "X-Unsent: 1";
 			unsentflag += Environment.NewLine;
@@ -337,8 +333,8 @@ namespace TELRIBEX
 			} catch {
 			}
 
-			// raccolta primo protocollo libero
-			int? nextFreeProtocol = 0;
+			// inserimento con il primo protocollo libero: restituisce il nuovo idxFile
+			int? nuovoIdxFile = 0;
 			utils.obj.taDoc.insertQuery(
 				nomeFile,
 				pathDest, 
@@ -355,21 +351,21 @@ namespace TELRIBEX
 				numProt,
 				redattore,
 				docsData.isRed,
-				ref nextFreeProtocol);
-			if (nextFreeProtocol > 0) {
+				ref nuovoIdxFile);
+			if (nuovoIdxFile > 0) {
 				if (docsData.tags.Count > 0) {
 					foreach(string tag in docsData.tags) {
 						try {
-							utils.obj.taTags2Doc.Insert(nextFreeProtocol.Value, Convert.ToInt32(tag));
+							utils.obj.taTags2Doc.Insert(nuovoIdxFile.Value, Convert.ToInt32(tag));
 						} catch {
 						}
 					}
 				}
-				idxFile = nextFreeProtocol.Value;
+				idxFile = nuovoIdxFile.Value;
 			}
 
 			// ora effettuo copia file del sorgente nella destinazione 
-			string nomefileInArchivio = nomeFileFullFromIdxFile(nextFreeProtocol.Value);
+			string nomefileInArchivio = nomeFileFullFromIdxFile(nuovoIdxFile.Value);
 			DirectoryInfo di_DirDest = fileMover.checkDir(pathDest);
 			if (di_DirDest != null) {
 				string pathCompleto = string.Format("{0}/{1}", pathDest, nomefileInArchivio).Replace("//", "/");
@@ -451,7 +447,7 @@ namespace TELRIBEX
 			try {
 				// converto gli elementi in una stringa stile "forn#commessa#process"
 				if (docsData.tags.Capacity > 0) {
-					tags = stringFromList(docsData.tags.ToList(), "#");
+					tags = stringFromList(docsData.tags, "#");
 				}
 
 			} catch {
@@ -501,20 +497,17 @@ namespace TELRIBEX
 		
 		public bool userIsPowerUser {
 			get {
-				bool authPU = utils.obj.userHasRight(utils.obj.currUserAD, utils.obj.confReadString("CodModulo"), "PowerUser");
-			return authPU;}
+				return utils.obj.userHasRight(utils.obj.currUserAD, utils.obj.confReadString("CodModulo"), "PowerUser");}
 		}
 
 		public bool userIsUserRed {
 			get {
-				bool authUR = utils.obj.userHasRight(utils.obj.currUserAD, utils.obj.confReadString("CodModulo"), "UserRed");
-			return authUR;}
+				return utils.obj.userHasRight(utils.obj.currUserAD, utils.obj.confReadString("CodModulo"), "UserRed");}
 		}
 
 		public bool userIsPowerUserRed {
 			get {
-				bool authPUR = utils.obj.userHasRight(utils.obj.currUserAD, utils.obj.confReadString("CodModulo"), "PowerUserRed");
-			return authPUR;}
+				return utils.obj.userHasRight(utils.obj.currUserAD, utils.obj.confReadString("CodModulo"), "PowerUserRed");}
 		}
 		#endregion
 

@@ -33,7 +33,7 @@ public partial class mod_periodoAnalisi : System.Web.UI.UserControl
                 {
                     mso = utils.obj.confReadBool("mostraSelOra");
                 }
-                catch { };
+                catch { }
                 utils.obj.setSessionVal("mostraSelOra", mso);
             }
             return mso;
@@ -127,7 +127,7 @@ public partial class mod_periodoAnalisi : System.Web.UI.UserControl
             intD = new intervalloDate();
             DateTime now = DateTime.Now;
             intD.inizio = now.AddDays(utils.obj.confReadInt("defDayFrom"));
-            intD.fine = DateTime.Now.AddDays(1);;
+            intD.fine = DateTime.Now.AddDays(1);
             Session["_intervallo"] = intD;
             Session["_inizio"] = intD.inizio;
             Session["_fine"] = intD.fine;
@@ -248,10 +248,9 @@ public partial class mod_periodoAnalisi : System.Web.UI.UserControl
         }
         set
         {
-            intervalloDate intD = value;
-            Session["_intervallo"] = intD;
-            Session["_inizio"] = intD.inizio;
-            Session["_fine"] = intD.fine;
+            Session["_intervallo"] = value;
+            Session["_inizio"] = value.inizio;
+            Session["_fine"] = value.fine;
         }
  
     }

@@ -155,9 +155,7 @@ namespace TELRIBEX.WS
                 int conta = 0;
                 foreach (var row in dt)
                 {
-                    // value is converted with ToString, so this view's value column is not a
-                    // string.
-                    items.Add(AutoCompleteExtender.CreateAutoCompleteItem(row.label, row.value.ToString()));
+                    items.Add(AutoCompleteExtender.CreateAutoCompleteItem(row.label, row.value));
                     // se supero numero di elementi da visualizzare esco...
                     if (conta == maxResults)
                     {
@@ -186,7 +184,7 @@ namespace TELRIBEX.WS
                 int conta = 0;
                 foreach (var row in dt)
                 {
-                    items.Add(AutoCompleteExtender.CreateAutoCompleteItem(row.label, row.value.ToString()));
+                    items.Add(AutoCompleteExtender.CreateAutoCompleteItem(row.label, row.value));
                     // se supero numero di elementi da visualizzare esco...
                     if (conta == maxResults)
                     {
@@ -279,7 +277,7 @@ namespace TELRIBEX.WS
                 int conta = 0;
                 foreach (var row in dt)
                 {
-                    items.Add(AutoCompleteExtender.CreateAutoCompleteItem(row.label, row.value.ToString()));
+                    items.Add(AutoCompleteExtender.CreateAutoCompleteItem(row.label, row.value));
                     // se supero numero di elementi da visualizzare esco...
                     if (conta == maxResults)
                     {
@@ -323,7 +321,7 @@ namespace TELRIBEX.WS
                 int conta = 0;
                 foreach (var row in dt)
                 {
-                    items.Add(AutoCompleteExtender.CreateAutoCompleteItem(row.label, row.value.ToString()));
+                    items.Add(AutoCompleteExtender.CreateAutoCompleteItem(row.label, row.value));
                     // se supero numero di elementi da visualizzare esco...
                     if (conta == maxResults)
                     {
@@ -353,7 +351,7 @@ namespace TELRIBEX.WS
                 int conta = 0;
                 foreach (var row in dt)
                 {
-                    items.Add(AutoCompleteExtender.CreateAutoCompleteItem(row.label, row.value.ToString()));
+                    items.Add(AutoCompleteExtender.CreateAutoCompleteItem(row.label, row.value));
                     // se supero numero di elementi da visualizzare esco...
                     if (conta == maxResults)
                     {
@@ -397,7 +395,7 @@ namespace TELRIBEX.WS
                 int conta = 0;
                 foreach (var row in dt)
                 {
-                    items.Add(AutoCompleteExtender.CreateAutoCompleteItem(row.label, row.value.ToString()));
+                    items.Add(AutoCompleteExtender.CreateAutoCompleteItem(row.label, row.value));
                     // se supero numero di elementi da visualizzare esco...
                     if (conta == maxResults)
                     {

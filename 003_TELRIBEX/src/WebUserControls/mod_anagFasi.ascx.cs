@@ -43,8 +43,7 @@ namespace TELRIBEX.WebUserControls
         #region my methods 
         public bool delEnabled(object idxObj)
         {
-			bool enableble = true;
-			return enableble;
+			return true;
 		}
 
         protected void recuperaFooter(object sender, ObjectDataSourceMethodEventArgs e)

@@ -2,7 +2,6 @@ namespace TELRIBEX.WebUserControls
 {
     using AjaxControlToolkit;
     using System;
-    using System.Runtime.CompilerServices;
     using System.Web.UI.WebControls;
 
     public class mod_anagTags : System.Web.UI.UserControl

@@ -116,11 +116,11 @@ namespace TELRIBEX.WebUserControls
             string fileName = "";
             if (Convert.ToBoolean(httpMode))
             {
-                fileName = string.Format("{0}", fullPath.ToString());
+                fileName = fullPath.ToString();
             }
             else
             {
-                fileName = string.Format("{0}", Server.MapPath(fullPath.ToString()));
+                fileName = Server.MapPath(fullPath.ToString());
             }
             return fileName;
         }

@@ -29,7 +29,7 @@ namespace TELRIBEX.WebUserControls
                 {
                     tempArea = string.Format("{0}/{1}", tempArea, System.IO.Path.GetFileName(e.FileName));
                     fileUpload.SaveAs(MapPath(tempArea));
-                    lg.Info("salvato file: {0}, {1:#.0} Kb", tempArea, ((double)e.FileSize) / 1024.0);
+                    lg.Info("salvato file: {0}, {1:#.0} Kb", tempArea, e.FileSize / 1024.0);
                     if (eh_fileCaricato != null)
                     {
                         eh_fileCaricato.Invoke(this, new EventArgs());

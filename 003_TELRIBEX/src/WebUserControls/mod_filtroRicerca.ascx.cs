@@ -13,7 +13,7 @@ namespace TELRIBEX.WebUserControls
     public partial class mod_filtroRicerca : System.Web.UI.UserControl
     {
         /// <summary>
-        /// Logger is created for the control but not used in the code shown.
+        /// Logger is created for the control but nothing in it writes to it.
         /// </summary>
         protected NLog.Logger lg = NLog.LogManager.GetCurrentClassLogger();
 

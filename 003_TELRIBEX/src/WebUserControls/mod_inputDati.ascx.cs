@@ -4,7 +4,6 @@ namespace TELRIBEX.WebUserControls
     using NLog;
     using System;
     using System.Collections.Generic;
-    using System.Runtime.CompilerServices;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
@@ -184,7 +183,7 @@ namespace TELRIBEX.WebUserControls
             this.tacFonti.eh_valSelezionato += new EventHandler(this.tacFonti_eh_valSelezionato);
             // Runs on every request, so the protocol label always shows the latest "next protocol"
             // value read.
-            this.saveProto();
+            this.mostraProssimoProto();
         }
 
         protected void rblInOut_SelectedIndexChanged(object sender, EventArgs e)
@@ -208,7 +207,7 @@ namespace TELRIBEX.WebUserControls
             }
         }
 
-        private void saveProto()
+        private void mostraProssimoProto()
         {
             int prot = 0;
             int anno = DateTime.Now.Year;
@@ -243,7 +242,7 @@ namespace TELRIBEX.WebUserControls
             this.lblNumProto.Visible = req;
             if (req)
             {
-                this.saveProto();
+                this.mostraProssimoProto();
             }
         }
 

@@ -2,7 +2,6 @@ namespace TELRIBEX.WebUserControls
 {
     using System;
     using System.Configuration;
-    using System.Runtime.CompilerServices;
 
     public class mod_menuBottomFullpage : System.Web.UI.UserControl
     {

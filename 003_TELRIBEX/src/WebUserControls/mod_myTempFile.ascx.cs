@@ -3,7 +3,6 @@ namespace TELRIBEX.WebUserControls
     using LantaRel;
     using NLog;
     using System;
-    using System.Runtime.CompilerServices;
     using System.Web;
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;

@@ -2,7 +2,6 @@ namespace TELRIBEX.WebUserControls
 {
     using LantaRel;
     using System;
-    using System.Runtime.CompilerServices;
     using System.Web.UI;
     using System.Web.UI.WebControls;
 

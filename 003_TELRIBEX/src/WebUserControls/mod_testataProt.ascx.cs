@@ -1,7 +1,6 @@
 namespace TELRIBEX.WebUserControls
 {
     using System;
-    using System.Runtime.CompilerServices;
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using AjaxControlToolkit;
